@@ -32,6 +32,7 @@ public class AdmobController : MonoBehaviour
 		bannerView.AdClosing += HandleAdClosing;
 		bannerView.AdClosed += HandleAdClosed;
 		bannerView.AdLeftApplication += HandleAdLeftApplication;
+		rectBannerView = new BannerView(_bannerID, AdSize.MediumRectangle, AdPosition.Center);
 	}
 
 	public void viewBanner()

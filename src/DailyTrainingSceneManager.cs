@@ -162,11 +162,11 @@ public class DailyTrainingSceneManager : MonoBehaviour
 		if (_dailyCount < 2) {
 						switch (_gameMode [_dailyCount]) {
 						case 0:
-								_gameScore [_dailyCount] = _classicGame.scoreBoard._totalScore;
+								_gameScore [_dailyCount] = _classicGame.scoreBoard.get_totalScore();
 								_classicGame.HideGamePannel ();
 								break;
 						case 1:
-								_gameScore [_dailyCount] = _srpGame.scoreBoard._totalScore;
+								_gameScore [_dailyCount] = _srpGame.scoreBoard.get_totalScore();
 								_srpGame.HideGamePannel ();
 								break;
 						case 2:
@@ -199,10 +199,10 @@ public class DailyTrainingSceneManager : MonoBehaviour
 			MainGameManager._gamePlayState = false;
 						switch (_gameMode [_dailyCount]) {
 						case 0:
-								_gameScore [_dailyCount] = _classicGame.scoreBoard._totalScore;
+								_gameScore [_dailyCount] = _classicGame.scoreBoard.get_totalScore();
 								break;
 						case 1:
-								_gameScore [_dailyCount] = _srpGame.scoreBoard._totalScore;
+								_gameScore [_dailyCount] = _srpGame.scoreBoard.get_totalScore();
 								break;
 						case 2:
 								_gameScore [_dailyCount] = _memoryGame._gameScore;

@@ -21,6 +21,8 @@ public class MainGameManager : MonoBehaviour
     public static bool _gamePlayState;          //게임 진행중 상태
     public static bool _googleLogin;            //구글플레이 계정
 
+    public enum Languages { Korean, English, Spanish }  // _languages 값 순서
+
     [HideInInspector]
     public GoogleAnalyticsV3 googleAnalytics;
     [HideInInspector]

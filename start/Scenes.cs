@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The scenes, built in code as the editor would have saved them: each screen's object with its components, and the
+/// inspector's wiring done by one generic pass.
+/// </summary>
+public static class Scenes
+{
+	public const string First = "InfoScene";
+	public const string Sample = "sampleUnity";
+
+	public static void Register()
+	{
+		Host.RegisterLevel(First, BuildFirst);
+		// The four skins differ only in art.
+		foreach (string level in new[] { "MainUI", "FreeSkinScene", "SeaSkinUIScene", "PaperSkinScene" })
+			Host.RegisterLevel(level, BuildMain);
+		Host.RegisterLevel(Sample, BuildSample);
+	}
+
+	static void BuildFirst()
+	{
+		Make("InfoScene", null, typeof(InfoSceneManager));
+		Make("LogoScene", null, typeof(LogoSceneManager)).SetActive(false);
+		Wire();
+	}
+
+	static void BuildSample()
+	{
+		Make("sampleUnity", null, typeof(sampleUnity), typeof(PGManUnity_Android));
+		Make("output", null, typeof(Text));
+	}
+
+	static void BuildMain()
+	{
+		var camera = Make("Camera", null, typeof(Camera), typeof(UIViewport), typeof(CameraManager));
+		Make("topLeft", camera).transform.localPosition = new Vector3(-1, 1, 0);
+		Make("bottomRight", camera).transform.localPosition = new Vector3(1, -1, 0);
+		Make("StretchPannel", null);
+		// Their Start must have run before MainGameManager.Start uses them.
+		Make("SoundController", null, typeof(SoundManager));
+		Make("AdmobController", null, typeof(AdmobController));
+		Make("GoogleAnalytics", null, typeof(GoogleAnalyticsV3));
+		Make("BrivevexManager", null, typeof(BrivevexManager), typeof(PGManUnity_Android));
+		var manager = Make("GameManager", null, typeof(MainGameManager)).GetComponent<MainGameManager>();
+		var countdown = Make("GameCountdown", null, typeof(GameCountdownController));
+
+		var menu = Make("SceneMenu", null, typeof(MenuSceneManager));
+		Make("Bubbles", menu, typeof(BubblePopController));
+		manager.SceneMenu = menu;
+		manager.SceneHelp = Make("SceneHelp", null, typeof(HelpsceneManager));
+		manager.SceneModeSelect = Make("SceneModeSelect", null, typeof(ModeSelectManager));
+		manager.SceneGoogleLogin = Make("SceneGoogleLogin", null, typeof(GoogleLoginManager));
+		manager.SceneExitPopup = Make("SceneExitPopup", null, typeof(ExitPopupManager));
+		menu.GetComponent<MenuSceneManager>().Popup_Exit = manager.SceneExitPopup;
+		manager.ScenePause = Make("ScenePause", null, typeof(PauseSceneManager));
+
+		manager.SceneGame = Make("04_Game", null, typeof(GameSceneManager));
+		manager.SceneSRPGame = Make("06_SRPGame", null, typeof(SRPGameSceneManager));
+		manager.SceneMemoryGame = Make("07_MemoryGame", null, typeof(MemoryGameManager));
+		manager.SceneClassicTwoGame = Make("08_ClassicTwoGame", null, typeof(ClassicTwoGameMainManager));
+		manager.ScenePairGame = Make("10_PairGame", null, typeof(PairGameSceneManager));
+		manager.SceneColorGame = Make("11_ColorGame", null, typeof(ColorGameSceneManager));
+		manager.SceneClockGame = Make("12_ClockGame", null, typeof(ClockGameManager));
+		manager.SceneResoningGame = Make("13_ResoningGame", null, typeof(ResoningGameManager));
+		manager.SceneDailyTraining = Make("79_DailyTrainingScene", null, typeof(DailyTrainingSceneManager));
+		manager.SceneResult = Make("SceneResult", null, typeof(ResultSceneManager));
+		manager.SceneClockResult = Make("SceneClockResult", null, typeof(ClockResultManager));
+		manager.SceneResoningResult = Make("SceneResoningResult", null, typeof(ResoningResultManager));
+		manager.SceneSkinShop = Make("SkinShop", null, typeof(SkinShopManager));
+
+		// The games that report to the result screen keep their score boards by name; the three that the daily
+		// training plays keep its clock under their TrainingScene.
+		var result = manager.SceneResult.GetComponent<ResultSceneManager>();
+		result._scoreBoard = Make("scoreBoard", manager.SceneGame, typeof(GameScoreBoardController)).GetComponent<GameScoreBoardController>();
+		result._SRPscoreBoard = Make("scoreBoard", manager.SceneSRPGame, typeof(GameScoreBoardController)).GetComponent<GameScoreBoardController>();
+		result._ColorscoreBoard = Make("scoreBoard", manager.SceneColorGame, typeof(GameScoreBoardController)).GetComponent<GameScoreBoardController>();
+		result._ClassicTwoscoreBoard = Make("scoreBoard", manager.SceneClassicTwoGame, typeof(GameScoreBoardController)).GetComponent<GameScoreBoardController>();
+		var training = manager.SceneDailyTraining.GetComponent<DailyTrainingSceneManager>();
+		training._classicTime = TrainingClock(manager.SceneGame);
+		training._srpTime = TrainingClock(manager.SceneSRPGame);
+		training._memoryTime = TrainingClock(manager.SceneMemoryGame);
+
+		manager.SceneMemoryGame.GetComponent<MemoryGameManager>()._cardPrefab = Card("MemoryCard", typeof(MemoryCardButtonController));
+		manager.ScenePairGame.GetComponent<PairGameSceneManager>()._cardPrefab = Card("PairCard", typeof(PairCardButtonController));
+
+		Wire();
+		var menuManager = menu.GetComponent<MenuSceneManager>();
+		menuManager._popupLanguage.onChange.Add(new EventDelegate(menuManager, "languageChange"));
+		menuManager.newGameNotice.gameObject.SetActive(false);
+		// The menu's siblings wait for their Active methods.
+		foreach (GameObject screen in new[] { countdown, manager.SceneHelp, manager.SceneModeSelect, manager.SceneGoogleLogin, manager.ScenePause,
+			manager.SceneGame, manager.SceneSRPGame, manager.SceneMemoryGame, manager.SceneClassicTwoGame, manager.ScenePairGame, manager.SceneColorGame,
+			manager.SceneClockGame, manager.SceneResoningGame, manager.SceneDailyTraining, manager.SceneResult, manager.SceneClockResult,
+			manager.SceneResoningResult, manager.SceneSkinShop })
+			screen.SetActive(false);
+	}
+
+	static DailyTrainingTimeManager TrainingClock(GameObject game)
+	{
+		return Make("trainingTime", Make("TrainingScene", game), typeof(DailyTrainingTimeManager)).GetComponent<DailyTrainingTimeManager>();
+	}
+
+	/// <summary>A card prefab: outside the scene, wired to its own children, copied by Instantiate.</summary>
+	static GameObject Card(string name, Type controller)
+	{
+		var card = Make(name, null, controller);
+		Wire(card);
+		return Host.MakePrefab(card);
+	}
+
+	static GameObject Make(string name, GameObject parent, params Type[] components)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent == null ? null : parent.transform;
+		foreach (var c in components) go.AddComponent(c);
+		return go;
+	}
+
+	static bool IsWidget(Type t) { return typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIButton) || t == typeof(UIPopupList) || t == typeof(Text); }
+
+	static IEnumerable<Transform> Tree(Transform t) { return new[] { t }.Concat(Enumerable.Range(0, t.childCount).SelectMany(i => Tree(t.GetChild(i)))); }
+
+	static Transform Root(Transform t) { while (t.parent != null) t = t.parent; return t; }
+
+	/// <summary>
+	/// The inspector's part: every empty public field gets its object. A GameObject, Transform or widget field gets the
+	/// child of its name, made where missing; a component field the nearest component of its type (up through the
+	/// parents to its screen), else the only one on a screen's root, else a child of its name with one; an array
+	/// slot a child named after the field and the slot.
+	/// </summary>
+	static void Wire(GameObject root = null)
+	{
+		var queue = new Queue<MonoBehaviour>((root == null ? Host.Objects.ToArray() : Tree(root.transform).Select(t => t.gameObject))
+			.SelectMany(o => o.GetComponents<MonoBehaviour>()));
+		while (queue.Count > 0)
+		{
+			var owner = queue.Dequeue();
+			var fields = owner.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance);
+			foreach (var f in fields)
+			{
+				if (f.FieldType.IsArray && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType.GetElementType()) && f.GetValue(owner) is Array slots)
+				{
+					for (int i = 0; i < slots.Length; i++)
+						if (slots.GetValue(i) == null) slots.SetValue(Child(owner, f.Name + "[" + i + "]", f.FieldType.GetElementType(), queue), i);
+				}
+				else if (typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && f.GetValue(owner) as UnityEngine.Object == null)
+				{
+					bool several = fields.Count(g => g.FieldType == f.FieldType) > 1;
+					f.SetValue(owner, Resolve(owner, f.Name, f.FieldType, several, queue));
+				}
+			}
+		}
+	}
+
+	static object Resolve(MonoBehaviour owner, string name, Type type, bool several, Queue<MonoBehaviour> queue)
+	{
+		if (type == typeof(GameObject) || type == typeof(Transform) || IsWidget(type) || several)
+			return Child(owner, name, type, queue);
+		if (type == typeof(AudioClip))
+			return new AudioClip { name = name };
+		for (var t = owner.transform; t != null; t = t.parent)
+		{
+			var near = Tree(t).Select(x => x.gameObject.GetComponent(type)).FirstOrDefault(c => c != null);
+			if (near != null) return near;
+		}
+		var onRoots = Host.Objects.Where(o => o.transform.parent == null).Select(o => o.GetComponent(type)).Where(c => c != null).ToArray();
+		return onRoots.Length == 1 ? onRoots[0] : Child(owner, name, type, queue);
+	}
+
+	static object Child(MonoBehaviour owner, string name, Type type, Queue<MonoBehaviour> queue)
+	{
+		if (type == typeof(AudioClip))
+			return new AudioClip { name = name };
+		var go = Tree(owner.transform).Skip(1).Select(t => t.gameObject).FirstOrDefault(o => o.name == name && (type == typeof(GameObject) || type == typeof(Transform) || o.GetComponent(type) != null))
+			?? Make(name, owner.gameObject);
+		if (type == typeof(GameObject)) return go;
+		if (type == typeof(Transform)) return go.transform;
+		var c = go.GetComponent(type);
+		if (c == null)
+		{
+			c = go.AddComponent(type);
+			if (c is MonoBehaviour mb) queue.Enqueue(mb);
+		}
+		return c;
+	}
+}

@@ -1,0 +1,74 @@
+// Small working replacement for NGUI's widgets: only the members the game calls.
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public class UIWidget : MonoBehaviour
+{
+	public Color color = Color.white;
+	public int width;
+	public int height;
+
+	public float alpha
+	{
+		get { return color.a; }
+		set { Color c = color; c.a = value; color = c; }
+	}
+}
+
+public class UILabel : UIWidget
+{
+	public string text;
+}
+
+public class UISprite : UIWidget
+{
+	public string spriteName;
+	public float fillAmount = 1f;
+}
+
+public class UIButton : MonoBehaviour
+{
+	public string normalSprite;
+}
+
+public class UIPopupList : MonoBehaviour
+{
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	string _value;
+
+	// Setting a different value calls every onChange delegate.
+	public string value
+	{
+		get { return _value; }
+		set
+		{
+			if (_value == value) return;
+			_value = value;
+			foreach (EventDelegate d in onChange.ToArray()) d.Execute();
+		}
+	}
+}
+
+public class EventDelegate
+{
+	MonoBehaviour _target;
+	string _methodName;
+
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		_target = target;
+		_methodName = methodName;
+	}
+
+	// Calls the named method (public or private, no arguments) on the target.
+	public void Execute()
+	{
+		if (_target == null || string.IsNullOrEmpty(_methodName)) return;
+		MethodInfo m = null;
+		for (System.Type t = _target.GetType(); t != null && m == null; t = t.BaseType)
+			m = t.GetMethod(_methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+				null, System.Type.EmptyTypes, null);
+		if (m != null) m.Invoke(_target, null);
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The game keeps its state in statics: one run at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One start of the game through the start's own scene and host loop, with its own saved-data file. Statics are
+/// put back to their first values, as a new process would have them.
+/// </summary>
+public sealed class GameRun
+{
+	static readonly List<(FieldInfo field, object value)> firstValues = new[] { typeof(MainGameManager).Assembly, typeof(Host).Assembly }
+		.SelectMany(a => a.GetTypes()).Where(t => !t.ContainsGenericParameters)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+		.Where(f => !f.IsInitOnly && !f.IsLiteral).Select(f => (f, f.GetValue(null))).ToList();
+
+	public readonly string Prefs;
+	public readonly StringWriter Output = new StringWriter();
+
+	public GameRun(string prefs = null, string level = Scenes.First)
+	{
+		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "game-" + Guid.NewGuid() + ".prefs");
+		foreach (var (field, value) in firstValues) field.SetValue(null, value);
+		Host.Reset();
+		PlayerPrefs.Path = Prefs;
+		Console.SetOut(Output);
+		Program.Start(level);
+	}
+
+	/// <summary>The same device started again: the saved data stays, everything else is new.</summary>
+	public GameRun Restart() { return new GameRun(Prefs); }
+
+	/// <summary>Runs typed commands, one a line.</summary>
+	public GameRun Do(params string[] commands)
+	{
+		foreach (var line in commands) Program.Execute(line);
+		return this;
+	}
+
+	/// <summary>Waits through the info and logo screens to the menu.</summary>
+	public GameRun ToMenu() { return Do("wait 4.6"); }
+
+	public GameObject this[string address] { get { return Program.Find(address); } }
+	public T Get<T>(string address) { return this[address].GetComponent<T>(); }
+	public string Text(string address) { return Get<UILabel>(address).text; }
+	public bool Shown(string address) { return this[address] != null && this[address].activeInHierarchy; }
+}
