@@ -93,6 +93,9 @@ public static class Scenes
 		var menuManager = menu.GetComponent<MenuSceneManager>();
 		menuManager._popupLanguage.onChange.Add(new EventDelegate(menuManager, "languageChange"));
 		menuManager.newGameNotice.gameObject.SetActive(false);
+		// The games write their touch prompt through the label on that object.
+		foreach (GameObject prompt in Host.Objects.Where(o => o.name == "_touchLabel").ToArray())
+			prompt.AddComponent<UILabel>();
 		// The menu's siblings wait for their Active methods.
 		foreach (GameObject screen in new[] { countdown, manager.SceneHelp, manager.SceneModeSelect, manager.SceneGoogleLogin, manager.ScenePause,
 			manager.SceneGame, manager.SceneSRPGame, manager.SceneMemoryGame, manager.SceneClassicTwoGame, manager.ScenePairGame, manager.SceneColorGame,
