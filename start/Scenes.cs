@@ -38,7 +38,10 @@ public static class Scenes
 
 	static void BuildMain()
 	{
+		// The viewport camera measures its corners through the UI camera, not through itself.
+		var uiCamera = Make("UICamera", null, typeof(Camera));
 		var camera = Make("Camera", null, typeof(Camera), typeof(UIViewport), typeof(CameraManager));
+		camera.GetComponent<UIViewport>().sourceCamera = uiCamera.GetComponent<Camera>();
 		Make("topLeft", camera).transform.localPosition = new Vector3(-1, 1, 0);
 		Make("bottomRight", camera).transform.localPosition = new Vector3(1, -1, 0);
 		Make("StretchPannel", null);
