@@ -96,6 +96,9 @@ public static class Scenes
 		// The games write their touch prompt through the label on that object.
 		foreach (GameObject prompt in Host.Objects.Where(o => o.name == "_touchLabel").ToArray())
 			prompt.AddComponent<UILabel>();
+		// The time-over signs are saved hidden; the games show them when the clock runs out.
+		foreach (GameObject sign in Host.Objects.Where(o => o.name == "_timeOverScene").ToArray())
+			sign.SetActive(false);
 		// The menu's siblings wait for their Active methods.
 		foreach (GameObject screen in new[] { countdown, manager.SceneHelp, manager.SceneModeSelect, manager.SceneGoogleLogin, manager.ScenePause,
 			manager.SceneGame, manager.SceneSRPGame, manager.SceneMemoryGame, manager.SceneClassicTwoGame, manager.ScenePairGame, manager.SceneColorGame,
