@@ -73,8 +73,6 @@ public class ResultSceneManager : MonoBehaviour
 		// Button_Menu later overwrite its position and oncomplete entries, so it is rebuilt here
 		// on every activation.
 		_iTweenMove = iTween.Hash("position", Vector3.zero, "islocal", true, "speed", 2000f, "time", .15f,"delay" , 0f, "easeType",iTween.EaseType.easeInOutExpo, "oncompletetarget", gameObject, "oncomplete", "MoveComplete" );
-		// init runs before the language file is loaded and before the title assignment below.
-		init();
 		// Only values 0, 1 and 2 are mapped. Any other value keeps whatever defaultLanguage
 		// already held.
 		switch(MainGameManager._languages)
@@ -93,6 +91,8 @@ public class ResultSceneManager : MonoBehaviour
 		}
 		LanguageManager.LoadLanguageFile(defaultLanguage);
 		Label_Title.text=LanguageManager.GetText("ResultText");
+		// init runs after the title assignment, so a new record's title stays.
+		init();
 		
 		iTween.MoveTo(gameObject,_iTweenMove);
 		
