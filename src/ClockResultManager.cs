@@ -35,10 +35,6 @@ public class ClockResultManager : MonoBehaviour
 		
 		gameObject.SetActive(true);
 
-		// init runs before the language switch below, so its labels are read from whichever
-		// language file was loaded before this call.
-		init();
-
 		switch(MainGameManager._languages)
 		{
 		case 0:
@@ -55,6 +51,8 @@ public class ClockResultManager : MonoBehaviour
 		LanguageManager.LoadLanguageFile(defaultLanguage);
 		
 		Label_Title.text = LanguageManager.GetText("ResultText");
+		// init runs after the title is set, so a new record's title is not overwritten.
+		init();
 		
 		_iTweenMove = iTween.Hash(
 			"position", Vector3.zero,
