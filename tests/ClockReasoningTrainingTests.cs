@@ -1,0 +1,96 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ClockReasoningTrainingTests
+{
+	// ---- helpers: the player's eyes and hands ----
+
+	static GameRun ToModeSelect()
+	{
+		return new GameRun().ToMenu().Do("select SceneMenu/_popupLanguage English", "tap SceneMenu Button_Play", "wait 1");
+	}
+
+	static float Turn(float angle) { return ((360 - angle) % 360 + 360) % 360; }
+
+	/// <summary>Reads the hands: the minute hand gives the minute, the hour hand (less its drift) the hour.</summary>
+	static (int hour, int minute) ReadClock(GameRun run)
+	{
+		int slot = (int)Math.Round(Turn(run["12_ClockGame/_minNiddle"].transform.localEulerAngles.z) / 30) % 12;
+		int hour = (int)Math.Round((Turn(run["12_ClockGame/_hourNiddle"].transform.localEulerAngles.z) - slot * 2.5f) / 30) % 12;
+		return (hour == 0 ? 12 : hour, slot * 5);
+	}
+
+	/// <summary>Answers one clock quiz, right or with the next hour; then waits for the next quiz.</summary>
+	static void AnswerClock(GameRun run, bool right)
+	{
+		var (hour, minute) = ReadClock(run);
+		if (!right) hour = hour % 12 + 1;
+		run.Do("tap 12_ClockGame Button_Hour_" + hour, "tap 12_ClockGame Button_Min_" + minute.ToString("00"), "tap 12_ClockGame Button_OK", "wait 1.6");
+	}
+
+	/// <summary>"1min 20.5s" or "20.5s" in seconds.</summary>
+	static float Seconds(string text)
+	{
+		string[] part = text.TrimEnd('s').Split("min ");
+		return part.Length == 1 ? Parse(part[0]) : int.Parse(part[0]) * 60 + Parse(part[1]);
+	}
+
+	static float Parse(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
+
+	/// <summary>From the mode select: the clock game through its tutorial and countdown.</summary>
+	static GameRun PlayClock(GameRun run, int wrong)
+	{
+		for (int i = 0; i < 10; i++) AnswerClock(run, i >= wrong);
+		return run.Do("wait 0.5");
+	}
+
+	// ---- job 14: the clock ----
+
+	[Fact]
+	public void ClockTenQuizzesThenTheResultShowsTimeFailsTotalAndBest()
+	{
+		var run = ToModeSelect().Do("tap SceneModeSelect Button_Clock", "wait 3.5", "tap 12_ClockGame Button_Tutorial", "wait 3.1");
+		Assert.True(run.Shown("12_ClockGame"));
+		Assert.Equal(0.4f, run.Get<UISprite>("12_ClockGame/_buttonOK").alpha);
+		AnswerClock(run, true);
+		Assert.Equal("12_Time_Result_Ok", run.Get<UISprite>("12_ClockGame/_quizResultSprite[0]").spriteName);
+		for (int i = 1; i < 10; i++) AnswerClock(run, true);
+		float played = Parse(run.Text("12_ClockGame/_timeLabel"));
+		run.Do("wait 0.5");
+
+		Assert.True(run.Shown("SceneClockResult"));
+		Assert.Equal("New Record!", run.Text("SceneClockResult/Label_Title"));
+		Assert.Equal("Fails: 0", run.Text("SceneClockResult/_failCount"));
+		Assert.Equal("0 X 40s = 0s", run.Text("SceneClockResult/_failTime"));
+		Assert.InRange(Seconds(run.Text("SceneClockResult/_gameTime")), played - 0.011f, played + 0.011f);
+		Assert.Equal(run.Text("SceneClockResult/_gameTime"), run.Text("SceneClockResult/_resultTime"));
+		Assert.Equal(run.Text("SceneClockResult/_resultTime"), run.Text("SceneClockResult/_bestTime"));
+	}
+
+	[Fact]
+	public void ClockFailsAddFortySecondsEachAndAWorseTotalKeepsTheBest()
+	{
+		var run = ToModeSelect().Do("tap SceneModeSelect Button_Clock", "wait 3.5", "tap 12_ClockGame Button_Tutorial", "wait 3.1");
+		PlayClock(run, 0);
+		string best = run.Text("SceneClockResult/_bestTime");
+
+		run.Do("wait 0.5", "tap SceneClockResult Button_Play", "wait 3.5");
+		AnswerClock(run, false);
+		Assert.Equal("12_Time_Result_Fail", run.Get<UISprite>("12_ClockGame/_quizResultSprite[0]").spriteName);
+		AnswerClock(run, false);
+		for (int i = 2; i < 10; i++) AnswerClock(run, true);
+		float played = Parse(run.Text("12_ClockGame/_timeLabel"));
+		run.Do("wait 0.5");
+
+		Assert.Equal("Result", run.Text("SceneClockResult/Label_Title"));
+		Assert.Equal("Fails: 2", run.Text("SceneClockResult/_failCount"));
+		Assert.Equal("2 X 40s = 80s", run.Text("SceneClockResult/_failTime"));
+		Assert.InRange(Seconds(run.Text("SceneClockResult/_gameTime")), played - 0.011f, played + 0.011f);
+		Assert.InRange(Seconds(run.Text("SceneClockResult/_resultTime")), played + 79.98f, played + 80.011f);
+		Assert.StartsWith("1min ", run.Text("SceneClockResult/_resultTime"));
+		Assert.Equal(best, run.Text("SceneClockResult/_bestTime"));
+	}
+}
