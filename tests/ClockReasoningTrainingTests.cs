@@ -47,6 +47,48 @@ public class ClockReasoningTrainingTests
 		return run.Do("wait 0.5");
 	}
 
+	static readonly string[] Count = { "", "One", "Two", "Three" };
+
+	/// <summary>What a tile's picture shows, in the hint's words: colour, shape, detail.</summary>
+	static string[] Describe(string sprite)
+	{
+		string[] p = sprite.Split('_');
+		string colour = p[p.Length - 1] == "Pirple" ? "Purple" : p[p.Length - 1];
+		switch (p[0])
+		{
+			case "Arrow": return new[] { colour, p[1] == "LR" ? "Left, Right" : "Up, Down", Count[int.Parse(p[2])] };
+			case "Hand": return new[] { colour, "Hand", new[] { "Down", "Left", "Right", "Up" }["DLRU".IndexOf(p[1])] };
+			case "Round": return new[] { colour, "Circle", Count[int.Parse(p[1])] };
+			case "Number": return new[] { colour, "Number", p[1] };
+			default: return new[] { colour, p[0], p[1] == "B" ? "Big" : "Small" };
+		}
+	}
+
+	/// <summary>A hint's number may be a sum or a difference ("9-5").</summary>
+	static string Value(string detail)
+	{
+		int plus = detail.IndexOfAny(new[] { '+', '-' });
+		if (plus < 0) return detail;
+		int a = int.Parse(detail.Substring(0, plus)), b = int.Parse(detail.Substring(plus + 1));
+		return (detail[plus] == '+' ? a + b : a - b).ToString();
+	}
+
+	/// <summary>Waits, then taps the tile the hint names (or one it does not name); after a right tap waits for the next board.</summary>
+	static void AnswerReasoning(GameRun run, bool right, float wait)
+	{
+		string[] hint = run.Text("13_ResoningGame/_hint_0").Split("          ");
+		hint[2] = Value(hint[2]);
+		run.Do("wait " + wait.ToString(CultureInfo.InvariantCulture));
+		int tile = Enumerable.Range(0, 27).First(i =>
+			Describe(run.Get<UISprite>("13_ResoningGame/_resoningButton[" + i + "]/_buttonImg").spriteName).SequenceEqual(hint) == right);
+		run.Do("tap 13_ResoningGame/_resoningButton[" + tile + "] Button_Press", right ? "wait 0.6" : "wait 0.02");
+	}
+
+	static GameRun StartReasoning()
+	{
+		return ToModeSelect().Do("tap SceneModeSelect Button_Resoning", "wait 3.5", "tap 13_ResoningGame Button_Tutorial", "wait 3.02");
+	}
+
 	// ---- job 14: the clock ----
 
 	[Fact]
@@ -92,5 +134,58 @@ public class ClockReasoningTrainingTests
 		Assert.InRange(Seconds(run.Text("SceneClockResult/_resultTime")), played + 79.98f, played + 80.011f);
 		Assert.StartsWith("1min ", run.Text("SceneClockResult/_resultTime"));
 		Assert.Equal(best, run.Text("SceneClockResult/_bestTime"));
+	}
+
+	// ---- job 15: reasoning ----
+
+	[Fact]
+	public void ReasoningFindTheHintedTileUntilTheMinuteEndsThenTheResult()
+	{
+		var run = StartReasoning();
+		Assert.Equal(27, Enumerable.Range(0, 27).Count(i => run.Shown("13_ResoningGame/_resoningButton[" + i + "]")));
+		AnswerReasoning(run, true, 1);
+		Assert.Equal("2", run.Text("13_ResoningGame/_scoreLabel"));
+		AnswerReasoning(run, true, 1);
+		Assert.Equal("6", run.Text("13_ResoningGame/_scoreLabel"));
+		run.Do("wait 27");
+		Assert.InRange(run.Get<UISprite>("13_ResoningGame/_gageTime").fillAmount, 0.52f, 0.55f);
+		Assert.False(run.Shown("SceneResoningResult"));
+		run.Do("wait 32");
+		Assert.True(run.Shown("13_ResoningGame/_timeOverScene"));
+		run.Do("wait 2");
+
+		Assert.True(run.Shown("SceneResoningResult"));
+		Assert.Equal("New Record!", run.Text("SceneResoningResult/_resultTitle"));
+		Assert.Equal("6", run.Text("SceneResoningResult/_totalScore"));
+		Assert.Equal("6", run.Text("SceneResoningResult/_bestScore"));
+		Assert.Equal("100%", run.Text("SceneResoningResult/_quizResult"));
+		Assert.InRange(Parse(run.Text("SceneResoningResult/_quizTime").TrimEnd('s')), 1f, 1.2f);
+	}
+
+	[Fact]
+	public void ReasoningAccuracyCountsMissesMeanTimeIsPerRightAnswerAndATieIsNoRecord()
+	{
+		var run = StartReasoning();
+		AnswerReasoning(run, true, 1);
+		AnswerReasoning(run, false, 0.5f);
+		Assert.Equal("2", run.Text("13_ResoningGame/_scoreLabel"));
+		AnswerReasoning(run, true, 1.5f);
+		Assert.Equal("5", run.Text("13_ResoningGame/_scoreLabel"));
+		run.Do("wait 62");
+		Assert.Equal("5", run.Text("SceneResoningResult/_bestScore"));
+		Assert.Equal("66%", run.Text("SceneResoningResult/_quizResult"));
+		// Right answers after 1 s and 2 s (the miss's time counts to the next right answer): 1.5 s.
+		Assert.InRange(Parse(run.Text("SceneResoningResult/_quizTime").TrimEnd('s')), 1.5f, 1.7f);
+
+		run.Do("tap SceneResoningResult Button_Play", "wait 3.5");
+		AnswerReasoning(run, true, 1);
+		AnswerReasoning(run, false, 0.1f);
+		AnswerReasoning(run, false, 0.1f);
+		AnswerReasoning(run, true, 1);
+		run.Do("wait 62");
+		Assert.Equal("Result", run.Text("SceneResoningResult/_resultTitle"));
+		Assert.Equal("5", run.Text("SceneResoningResult/_totalScore"));
+		Assert.Equal("5", run.Text("SceneResoningResult/_bestScore"));
+		Assert.Equal("50%", run.Text("SceneResoningResult/_quizResult"));
 	}
 }
