@@ -86,6 +86,10 @@ public static class Scenes
 		training._srpTime = TrainingClock(manager.SceneSRPGame);
 		training._memoryTime = TrainingClock(manager.SceneMemoryGame);
 
+		// Their quiz timers belong to the mode's own part, which the daily training turns off.
+		ModeTimers(manager.SceneGame, typeof(GameTimerLeftController), typeof(GameTimerRightController));
+		ModeTimers(manager.SceneSRPGame, typeof(SRPGameTimeLeftController), typeof(SRPGameTimeRightController));
+
 		manager.SceneMemoryGame.GetComponent<MemoryGameManager>()._cardPrefab = Card("MemoryCard", typeof(MemoryCardButtonController));
 		manager.ScenePairGame.GetComponent<PairGameSceneManager>()._cardPrefab = Card("PairCard", typeof(PairCardButtonController));
 
@@ -107,6 +111,16 @@ public static class Scenes
 	static DailyTrainingTimeManager TrainingClock(GameObject game)
 	{
 		return Make("trainingTime", Make("TrainingScene", game), typeof(DailyTrainingTimeManager)).GetComponent<DailyTrainingTimeManager>();
+	}
+
+	static void ModeTimers(GameObject game, Type left, Type right)
+	{
+		// The right/wrong marks stay on the game, shown in training too.
+		Make("_resultLeft", game, typeof(QuizLeftResult));
+		Make("_resultRight", game, typeof(QuizRightResult));
+		var mode = Make("ModeScene", game);
+		Make("leftTimerController", mode, left);
+		Make("rightTimerController", mode, right);
 	}
 
 	/// <summary>A card prefab: outside the scene, wired to its own children, copied by Instantiate.</summary>
