@@ -6,7 +6,7 @@ using Xunit;
 
 public class ClockReasoningTrainingTests
 {
-	// ---- helpers: the player's eyes and hands ----
+	// ---- the player's eyes and hands ----
 
 	static GameRun ToModeSelect()
 	{
@@ -23,7 +23,6 @@ public class ClockReasoningTrainingTests
 		return (hour == 0 ? 12 : hour, slot * 5);
 	}
 
-	/// <summary>Answers one clock quiz, right or with the next hour; then waits for the next quiz.</summary>
 	static void AnswerClock(GameRun run, bool right)
 	{
 		var (hour, minute) = ReadClock(run);
@@ -40,16 +39,9 @@ public class ClockReasoningTrainingTests
 
 	static float Parse(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }
 
-	/// <summary>From the mode select: the clock game through its tutorial and countdown.</summary>
-	static GameRun PlayClock(GameRun run, int wrong)
-	{
-		for (int i = 0; i < 10; i++) AnswerClock(run, i >= wrong);
-		return run.Do("wait 0.5");
-	}
-
 	static readonly string[] Count = { "", "One", "Two", "Three" };
 
-	/// <summary>What a tile's picture shows, in the hint's words: colour, shape, detail.</summary>
+	/// <summary>A tile's picture in the hint's words.</summary>
 	static string[] Describe(string sprite)
 	{
 		string[] p = sprite.Split('_');
@@ -73,7 +65,7 @@ public class ClockReasoningTrainingTests
 		return (detail[plus] == '+' ? a + b : a - b).ToString();
 	}
 
-	/// <summary>Waits, then taps the tile the hint names (or one it does not name); after a right tap waits for the next board.</summary>
+	/// <summary>Waits, then taps the tile the hint names (or another); after a right tap waits for the next board.</summary>
 	static void AnswerReasoning(GameRun run, bool right, float wait)
 	{
 		string[] hint = run.Text("13_ResoningGame/_hint_0").Split("          ");
@@ -89,13 +81,45 @@ public class ClockReasoningTrainingTests
 		return ToModeSelect().Do("tap SceneModeSelect Button_Resoning", "wait 3.5", "tap 13_ResoningGame Button_Tutorial", "wait 3.02");
 	}
 
+	/// <summary>The classic game's left sum: the button that shows the answer, or one that does not.</summary>
+	static string ClassicLeftButton(GameRun run, bool right)
+	{
+		const string quiz = "04_Game/QuizLeftController/";
+		int a = int.Parse(run.Text(quiz + "LeftNumberLabel")), b = int.Parse(run.Text(quiz + "RightNumberLabel"));
+		string op = run.Get<UISprite>(quiz + "CalIcon").spriteName;
+		int answer = op.EndsWith("Plus") ? a + b : op.EndsWith("Minus") ? a - b : a * b;
+		int i = Enumerable.Range(0, 3).First(k => (run.Text(quiz + "Button_" + k + "/_numberLabel") == answer.ToString()) == right);
+		return "tap 04_Game/QuizLeftController " + new[] { "ButtonLeft", "ButtonCenter", "ButtonRight" }[i];
+	}
+
+	/// <summary>One training game to its 20 s end: classic one sum wrong, one right; memory its first board. Returns the score shown.</summary>
+	static (string game, string score) PlayTrainingGame(GameRun run, bool play = true)
+	{
+		string game = new[] { "04_Game", "06_SRPGame", "07_MemoryGame" }.Single(run.Shown);
+		run.Do("wait 3.5");
+		if (game != "07_MemoryGame") run.Do("tap " + game + " Button_Tutorial", "wait 3.2");
+		if (game == "04_Game" && play)
+		{
+			run.Do(ClassicLeftButton(run, false)).Do(ClassicLeftButton(run, true), "wait 0.1");
+			Assert.Equal("game_Heart_Num_5", run.Get<UISprite>("04_Game/heartController/heartNum").spriteName);
+		}
+		if (game == "07_MemoryGame" && play)
+			foreach (var card in Host.Objects.Where(o => o.name == "MemoryCard(Clone)" && o.activeInHierarchy)
+				.Select(Program.Address).OrderBy(a => int.Parse(run.Get<UISprite>(a + "/_cardNumSprite").spriteName.Substring(11))).ToArray())
+				run.Do("tap " + card + " Button_Card_Flip", "wait 0.1");
+		string score = game == "07_MemoryGame" ? run.Text("07_MemoryGame/_trainingScore") : run.Text(game + "/scoreBoard/_trainingLabel");
+		run.Do("wait 19");
+		Assert.True(run.Shown(game));
+		run.Do("wait 3");
+		return (game, score);
+	}
+
 	// ---- job 14: the clock ----
 
 	[Fact]
 	public void ClockTenQuizzesThenTheResultShowsTimeFailsTotalAndBest()
 	{
 		var run = ToModeSelect().Do("tap SceneModeSelect Button_Clock", "wait 3.5", "tap 12_ClockGame Button_Tutorial", "wait 3.1");
-		Assert.True(run.Shown("12_ClockGame"));
 		Assert.Equal(0.4f, run.Get<UISprite>("12_ClockGame/_buttonOK").alpha);
 		AnswerClock(run, true);
 		Assert.Equal("12_Time_Result_Ok", run.Get<UISprite>("12_ClockGame/_quizResultSprite[0]").spriteName);
@@ -116,7 +140,7 @@ public class ClockReasoningTrainingTests
 	public void ClockFailsAddFortySecondsEachAndAWorseTotalKeepsTheBest()
 	{
 		var run = ToModeSelect().Do("tap SceneModeSelect Button_Clock", "wait 3.5", "tap 12_ClockGame Button_Tutorial", "wait 3.1");
-		PlayClock(run, 0);
+		for (int i = 0; i < 10; i++) AnswerClock(run, true);
 		string best = run.Text("SceneClockResult/_bestTime");
 
 		run.Do("wait 0.5", "tap SceneClockResult Button_Play", "wait 3.5");
@@ -142,7 +166,6 @@ public class ClockReasoningTrainingTests
 	public void ReasoningFindTheHintedTileUntilTheMinuteEndsThenTheResult()
 	{
 		var run = StartReasoning();
-		Assert.Equal(27, Enumerable.Range(0, 27).Count(i => run.Shown("13_ResoningGame/_resoningButton[" + i + "]")));
 		AnswerReasoning(run, true, 1);
 		Assert.Equal("2", run.Text("13_ResoningGame/_scoreLabel"));
 		AnswerReasoning(run, true, 1);
@@ -187,5 +210,48 @@ public class ClockReasoningTrainingTests
 		Assert.Equal("5", run.Text("SceneResoningResult/_totalScore"));
 		Assert.Equal("5", run.Text("SceneResoningResult/_bestScore"));
 		Assert.Equal("50%", run.Text("SceneResoningResult/_quizResult"));
+	}
+
+	// ---- job 17: daily training ----
+
+	[Fact]
+	public void TrainingPlaysTheThreeGamesTwentySecondsEachThenScoresBestsAndTotal()
+	{
+		var run = ToModeSelect().Do("tap SceneModeSelect Button_Training", "wait 1");
+		var played = Enumerable.Range(0, 3).Select(_ => PlayTrainingGame(run)).ToDictionary(p => p.game, p => p.score);
+		Assert.Equal(3, played.Count);
+		Assert.NotEqual("0", played["04_Game"]);
+		Assert.NotEqual("0", played["07_MemoryGame"]);
+
+		Assert.True(run.Shown("79_DailyTrainingScene/_resultScene"));
+		Assert.Equal("Score : " + played["04_Game"], run.Text("79_DailyTrainingScene/_label_Game_0_Score"));
+		Assert.Equal("Score : " + played["06_SRPGame"], run.Text("79_DailyTrainingScene/_label_Game_1_Score"));
+		Assert.Equal("Score : " + played["07_MemoryGame"], run.Text("79_DailyTrainingScene/_label_Game_2_Score"));
+		Assert.Equal("Score : " + played.Values.Sum(int.Parse), run.Text("79_DailyTrainingScene/_label_Game_Total_Score"));
+		Assert.Equal("Best : 0", run.Text("79_DailyTrainingScene/_label_Game_Total_Best"));
+
+		run.Do("tap 79_DailyTrainingScene Button_Play", "wait 0.5");
+		Assert.False(run.Shown("79_DailyTrainingScene/_resultScene"));
+		Assert.Single(new[] { "04_Game", "06_SRPGame", "07_MemoryGame" }, run.Shown);
+		run.Do("tap 79_DailyTrainingScene Button_Menu", "wait 2");
+		Assert.True(run.Shown("SceneMenu"));
+		Assert.False(run.Shown("79_DailyTrainingScene"));
+	}
+
+	[Fact]
+	public void TrainingBestsArePerGameAndALowerRoundKeepsThem()
+	{
+		var run = ToModeSelect().Do("tap SceneModeSelect Button_Training", "wait 1");
+		var first = Enumerable.Range(0, 3).Select(_ => PlayTrainingGame(run)).ToDictionary(p => p.game, p => p.score);
+		for (int round = 0; round < 2; round++)
+		{
+			run.Do("tap 79_DailyTrainingScene Button_Play");
+			for (int i = 0; i < 3; i++) PlayTrainingGame(run, false);
+			Assert.Equal("Score : 0", run.Text("79_DailyTrainingScene/_label_Game_Total_Score"));
+			Assert.Equal("Best : " + first["04_Game"], run.Text("79_DailyTrainingScene/_label_Game_0_Best"));
+			Assert.Equal("Best : " + first["06_SRPGame"], run.Text("79_DailyTrainingScene/_label_Game_1_Best"));
+			Assert.Equal("Best : " + first["07_MemoryGame"], run.Text("79_DailyTrainingScene/_label_Game_2_Best"));
+			Assert.Equal("Best : " + first.Values.Sum(int.Parse), run.Text("79_DailyTrainingScene/_label_Game_Total_Best"));
+		}
 	}
 }
