@@ -59,15 +59,15 @@ public class AroundGamesTests
 		AnswerLeft(run, true);
 		run.Do("wait 1", "key escape", "wait 0.5");
 		Assert.True(run.Shown("ScenePause"));
-		float fill = run.Get<UISprite>("04_Game/leftTimerController/_gageTime").fillAmount;
+		float fill = run.Get<UISprite>("04_Game/ModeScene/leftTimerController/_gageTime").fillAmount;
 		run.Do("wait 6");
 		// Stopped: the clock stands still and no heart is lost to a time-out.
-		Assert.Equal(fill, run.Get<UISprite>("04_Game/leftTimerController/_gageTime").fillAmount);
+		Assert.Equal(fill, run.Get<UISprite>("04_Game/ModeScene/leftTimerController/_gageTime").fillAmount);
 		Assert.Equal("game_Heart_Num_5", run.Get<UISprite>("04_Game/heartController/heartNum").spriteName);
 		run.Do("tap ScenePause Button_Resume", "wait 1");
 		Assert.False(run.Shown("ScenePause"));
 		Assert.Equal("2", run.Text("04_Game/scoreBoard/_leftLabel"));
-		Assert.NotEqual(fill, run.Get<UISprite>("04_Game/leftTimerController/_gageTime").fillAmount);
+		Assert.NotEqual(fill, run.Get<UISprite>("04_Game/ModeScene/leftTimerController/_gageTime").fillAmount);
 
 		run.Do("focus off", "wait 1", "focus on", "wait 0.1");
 		Assert.True(run.Shown("ScenePause"));
