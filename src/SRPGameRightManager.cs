@@ -106,11 +106,11 @@ public class SRPGameRightManager : MonoBehaviour {
         if (!MainGameManager._trainingState)
         {
             _timerController.init ();
-            _scoreBoardController.leftScorePlus (1);
+            _scoreBoardController.rightScorePlus (1);
         } 
         else 
         {
-            _scoreBoardController.leftScorePlus (1 + _comboCount);
+            _scoreBoardController.rightScorePlus (1 + _comboCount);
         }
         _comboCount++;
         _quizCount++;
