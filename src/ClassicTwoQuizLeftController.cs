@@ -196,7 +196,7 @@ public class ClassicTwoQuizLeftController : MonoBehaviour
 				}
 				break;
 			case 3:
-				if(arrayResult[_answerIndex] / _rightNum == _resultNum)
+				if(arrayResult[_answerIndex] == _resultNum * _rightNum)
 				{
 					_answer = true;
 				}
