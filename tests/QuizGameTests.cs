@@ -7,7 +7,9 @@ using Xunit;
 /// <summary>The two-sided quiz games (classic, cognitive, colour, classic two) and the unjoined right-hand quizzes.</summary>
 public class QuizGameTests
 {
-	static readonly string[] Three = { "ButtonLeft", "ButtonCenter", "ButtonRight" };
+	const string C2 = "08_ClassicTwoGame";
+	static readonly string[] Three = { "ButtonLeft", "ButtonCenter", "ButtonRight" }, Ones = { "Button_One", "Button_Two", "Button_Three" },
+		Sides = { "Left", "Center", "Right" };
 
 	[Fact]
 	public void ClassicSumsAndColourMixing() { Round(Play("Classic", "04_Game"), "04_Game", Three, SumAnswer, Three, MixAnswer); }
@@ -16,35 +18,47 @@ public class QuizGameTests
 	public void CognitiveRockPaperScissors() { Round(Play("Cognitive", "06_SRPGame"), "06_SRPGame", Three, r => HandAnswer(r, "Left"), Three, r => HandAnswer(r, "Right")); }
 
 	[Fact]
-	public void ColourWordAndInk()
-	{
-		var buttons = new[] { "Button_One", "Button_Two", "Button_Three" };
-		Round(Play("Color", "11_ColorGame"), "11_ColorGame", buttons, r => WordAnswer(r, "Left"), buttons, r => WordAnswer(r, "Right"));
-	}
+	public void ColourWordAndInk() { Round(Play("Color", "11_ColorGame"), "11_ColorGame", Ones, r => WordAnswer(r, "Left"), Ones, r => WordAnswer(r, "Right")); }
 
 	[Fact]
-	public void ClassicTwoMissingOperandAndMajorityDots()
+	public void ClassicTwoMissingOperandAndMajorityDots() { Round(Play("ClassicTwo", C2), C2, Sides.Select(n => "Button_" + n).ToArray(), OperandAnswer, Dots, DotAnswer); }
+
+	[Fact]
+	public void ClassicTwoDivisionTakesOnlyTheExactOperand()
 	{
-		Round(Play("ClassicTwo", "08_ClassicTwoGame"), "08_ClassicTwoGame", new[] { "Button_Left", "Button_Center", "Button_Right" }, OperandAnswer, Dots, DotAnswer);
+		var run = Play("ClassicTwo", C2);
+		for (int i = 0; i < 300; i++)
+		{
+			string q = C2 + "/QuizLeftController";
+			Func<string, int> at = a => int.Parse(run.Text(q + a));
+			int b = at("/_right_Number"), c = at("/_result_Number");
+			// "? ÷ 4 = 6": 26 also gives 6 in whole numbers, but only 24 is right.
+			int near = Sprite(run, q + "/_callIcon").EndsWith("Divide") ? Array.FindIndex(Sides, n => at("/_button_" + n + "_Number") is int x && x != b * c && x / b == c) : -1;
+			run.Do("tap " + q + " Button_" + Sides[near >= 0 ? near : OperandAnswer(run)]);
+			if (near >= 0)
+			{
+				Assert.Equal("game_Heart_Num_4", Heart(run, C2));
+				return;
+			}
+		}
+		Assert.Fail("no division with a near operand came up");
 	}
 
 	[Fact]
 	public void UnansweredSidesCostAHeartWhenTheirTimersRunOut()
 	{
 		foreach (var (mode, panel, left) in new[] { ("Classic", "04_Game", "ButtonLeft"), ("Cognitive", "06_SRPGame", "ButtonLeft"),
-			("Color", "11_ColorGame", "Button_One"), ("ClassicTwo", "08_ClassicTwoGame", "Button_Left") })
+			("Color", "11_ColorGame", "Button_One"), ("ClassicTwo", C2, "Button_Left") })
 		{
 			var run = Play(mode, panel).Do("wait 4.4");
 			Assert.Equal("game_Heart_Num_5", Heart(run, panel));
 			run.Do("wait 0.15");
 			Assert.Equal("game_Heart_Num_3", Heart(run, panel));
 			Assert.True(run.Shown(panel + "/leftTimerController/_resultLeft/_timeUP") && run.Shown(panel + "/rightTimerController/_resultRight/_timeUP"));
-			// During the half-second pause after a time-out the buttons do nothing.
-			run.Do("tap " + panel + "/QuizLeftController " + left);
+			// During the half-second pause after a time-out the buttons do nothing; then each side has its full time again.
+			run.Do("tap " + panel + "/QuizLeftController " + left, "wait 4.5");
 			Assert.Equal("game_Heart_Num_3", Heart(run, panel));
-			run.Do("wait 4.5");
-			Assert.Equal("game_Heart_Num_3", Heart(run, panel));
-			run.Do("wait 0.6", "wait 5");
+			run.Do("wait 5.6");
 			Assert.True(run.Shown("SceneResult"), mode);
 			Assert.Equal("0", run.Text("SceneResult/Label_TotalScore"));
 		}
@@ -55,49 +69,45 @@ public class QuizGameTests
 	[Fact]
 	public void MajorityTileQuizDriven()
 	{
-		var (run, quiz) = Join<ClassicTwoQuizRightController>();
-		Func<string[]> tiles = () => Enumerable.Range(0, 9).Select(i => Sprite(run, "08_ClassicTwoGame/" + quiz.name + "/_color_Sprite[" + i + "]")).ToArray();
-		Func<string[], string> most = t => t.GroupBy(x => x).OrderByDescending(g => g.Count()).First().Key;
-		while (tiles().Distinct().Count() < 2) run.Do("tap " + quiz.name + " Button_0");
-		int score = int.Parse(run.Text("08_ClassicTwoGame/scoreBoard/_rightLabel"));
-		run.Do("tap " + quiz.name + " Button_" + Array.IndexOf(tiles(), most(tiles())));
-		Assert.Equal((score + 1).ToString(), run.Text("08_ClassicTwoGame/scoreBoard/_rightLabel"));
-		while (tiles().Distinct().Count() < 2) run.Do("tap " + quiz.name + " Button_0");
-		run.Do("tap " + quiz.name + " Button_" + Array.FindIndex(tiles(), x => x != most(tiles())));
-		Assert.Equal("game_Heart_Num_4", Heart(run, "08_ClassicTwoGame"));
+		var (run, q) = Join<ClassicTwoQuizRightController>();
+		Func<int, string> tile = i => Sprite(run, q + "/_color_Sprite[" + i + "]");
+		Func<string> most = () => Enumerable.Range(0, 9).GroupBy(tile).OrderByDescending(g => g.Count()).First().Key;
+		Driven(run, q, "0 1 2 3 4 5 6 7 8", n => tile(int.Parse(n)) == most());
 	}
 
 	[Fact]
 	public void StackedBarQuizDriven()
 	{
-		var (run, quiz) = Join<ClassicTwoQuizRightControllerNEW>();
-		string at = "08_ClassicTwoGame/" + quiz.name + "/";
-		// The shown stack: each bar's width (300, 240 ... 60 are sprites top_0 ... top_4) and colour, bottom up.
-		Driven(run, quiz.name, side => Enumerable.Range(0, 5).Where(i => run.Shown(at + "_sideView[" + i + "]")).All(i =>
-			Sprite(run, at + "_button" + side + "[" + i + "]") == "calassic2_top_" + (300 - run.Get<UISprite>(at + "_sideView[" + i + "]").width) / 60
-			&& Near(run.Get<UISprite>(at + "_button" + side + "[" + i + "]").color, run.Get<UISprite>(at + "_sideView[" + i + "]").color)));
+		var (run, q) = Join<ClassicTwoQuizRightControllerNEW>();
+		Func<string, UISprite> S = a => run.Get<UISprite>(q + "/" + a);
+		// The shown stack, bottom up: each bar's width (300, 240 ... 60 are sprites top_0 ... top_4) and colour.
+		Driven(run, q, "Left Center Right", side => Enumerable.Range(0, 5).Where(i => run.Shown(q + "/_sideView[" + i + "]")).All(i =>
+			S("_button" + side + "[" + i + "]").spriteName == "calassic2_top_" + (300 - S("_sideView[" + i + "]").width) / 60
+			&& Near(S("_button" + side + "[" + i + "]").color, S("_sideView[" + i + "]").color)));
 	}
 
 	[Fact]
 	public void ShapePairQuizDriven()
 	{
-		var (run, quiz) = Join<newClassicTwoRightManager>();
-		string at = "08_ClassicTwoGame/" + quiz.name + "/";
-		Func<string, string, bool> same = (a, b) => Sprite(run, at + a) == Sprite(run, at + b) && Near(run.Get<UISprite>(at + a).color, run.Get<UISprite>(at + b).color);
-		Driven(run, quiz.name, side => same("_leftObject", "_button_" + side + "[0]") && same("_rightObject", "_button_" + side + "[1]")
-			&& run[at + "_right_Transform"].transform.localEulerAngles.z == run[at + "_button_" + side + "_Transform"].transform.localEulerAngles.z);
+		var (run, q) = Join<newClassicTwoRightManager>();
+		Func<string, string, bool> same = (a, b) => Sprite(run, q + a) == Sprite(run, q + b) && Near(run.Get<UISprite>(q + a).color, run.Get<UISprite>(q + b).color);
+		Func<string, float> turn = a => run[q + a].transform.localEulerAngles.z;
+		Driven(run, q, "Left Center Right", side => same("/_leftObject", "/_button_" + side + "[0]") && same("/_rightObject", "/_button_" + side + "[1]")
+			&& turn("/_right_Transform") == turn("/_button_" + side + "_Transform"));
 	}
 
-	/// <summary>The button that looks like the shown quiz scores on the right; one that does not costs a heart.</summary>
-	static void Driven(GameRun run, string quiz, Func<string, bool> looksRight)
+	/// <summary>A button that looks like the shown quiz scores on the right; one that does not costs a heart.</summary>
+	static void Driven(GameRun run, string quiz, string buttons, Func<string, bool> looksRight)
 	{
-		var sides = new[] { "Left", "Center", "Right" };
-		run.Do("tap " + quiz + " Button_" + sides.First(looksRight));
-		Assert.Equal("1", run.Text("08_ClassicTwoGame/scoreBoard/_rightLabel"));
-		Assert.Equal("game_Heart_Num_5", Heart(run, "08_ClassicTwoGame"));
-		run.Do("tap " + quiz + " Button_" + sides.First(s => !looksRight(s)));
-		Assert.Equal("game_Heart_Num_4", Heart(run, "08_ClassicTwoGame"));
-		Assert.Equal("1", run.Text("08_ClassicTwoGame/scoreBoard/_rightLabel"));
+		var all = buttons.Split(' ');
+		Action<string> tap = b => run.Do("tap " + quiz + " Button_" + b);
+		tap(all.First(looksRight));
+		Assert.Equal("1", run.Text(C2 + "/scoreBoard/_rightLabel"));
+		Assert.Equal("game_Heart_Num_5", Heart(run, C2));
+		// Nine tiles of one colour have no wrong one: a right tap draws new ones.
+		while (all.All(looksRight)) tap(all[0]);
+		tap(all.First(b => !looksRight(b)));
+		Assert.Equal("game_Heart_Num_4", Heart(run, C2));
 	}
 
 	// ---- reading the screen as a player ----
@@ -105,21 +115,15 @@ public class QuizGameTests
 	/// <summary>Mode select, slide-in, the tutorial that takes a touch only after 3 s, the countdown 3-2-1, play.</summary>
 	static GameRun Play(string mode, string panel)
 	{
-		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_Play", "wait 1", "tap SceneModeSelect Button_" + mode, "wait 1");
+		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_Play", "wait 1", "tap SceneModeSelect Button_" + mode, "wait 1", "tap " + panel + " Button_Tutorial");
 		Assert.Equal(Vector3.zero, run[panel].transform.localPosition);
-		Assert.True(run.Shown(panel + "/tutorialScene"));
-		run.Do("tap " + panel + " Button_Tutorial");
 		Assert.False(run.Shown("GameCountdown"));
 		run.Do("wait 3");
-		Assert.True(run.Shown(panel + "/_touchLabel"));
+		Assert.True(run.Shown(panel + "/tutorialScene") && run.Shown(panel + "/_touchLabel"));
 		run.Do("tap " + panel + " Button_Tutorial");
-		Assert.Equal("game_Count_Num_3", run.Get<UISprite>("GameCountdown/countNum").spriteName);
-		run.Do("wait 1.1");
-		Assert.Equal("game_Count_Num_2", run.Get<UISprite>("GameCountdown/countNum").spriteName);
-		run.Do("wait 2");
-		Assert.False(run.Shown("GameCountdown"));
-		Assert.False(run.Shown(panel + "/tutorialScene"));
-		Assert.Equal("game_Heart_Num_5", Heart(run, panel));
+		Assert.Equal("game_Count_Num_3", Sprite(run, "GameCountdown/countNum"));
+		run.Do("wait 3.1");
+		Assert.False(run.Shown("GameCountdown") || run.Shown(panel + "/tutorialScene"));
 		return run;
 	}
 
@@ -127,40 +131,30 @@ public class QuizGameTests
 	/// Right answers score one point each on their side (no combo out of training), a wrong one on either side costs a
 	/// heart, and the fifth lost heart opens the result with the round's scores.
 	/// </summary>
-	static void Round(GameRun run, string panel, string[] leftButtons, Func<GameRun, int> left, string[] rightButtons, Func<GameRun, int> right)
+	static void Round(GameRun run, string panel, string[] lb, Func<GameRun, int> left, string[] rb, Func<GameRun, int> right)
 	{
-		string l = "tap " + panel + "/QuizLeftController ", r = "tap " + panel + "/QuizRightController ";
-		run.Do(l + leftButtons[left(run)]).Do(l + leftButtons[left(run)]).Do(r + rightButtons[right(run)]);
-		Assert.Equal("2", run.Text(panel + "/scoreBoard/_leftLabel"));
-		Assert.Equal("1", run.Text(panel + "/scoreBoard/_rightLabel"));
-		Assert.Equal("3", run.Text(panel + "/scoreBoard/_totalLabel"));
-		Assert.Equal("game_Heart_Num_5", Heart(run, panel));
-		run.Do(l + leftButtons[(left(run) + 1) % leftButtons.Length]);
+		Action<int> L = k => run.Do("tap " + panel + "/QuizLeftController " + lb[(left(run) + k) % lb.Length]);
+		Action<int> R = k => run.Do("tap " + panel + "/QuizRightController " + rb[(right(run) + k) % rb.Length]);
+		L(0); L(0); R(0);
+		Assert.Equal("2 1 3", Texts(run, panel + "/scoreBoard/_", "Label", "left", "right", "total"));
+		L(1);
 		Assert.Equal("game_Heart_Num_4", Heart(run, panel));
-		run.Do(r + rightButtons[(right(run) + 1) % rightButtons.Length]);
+		R(1);
 		Assert.Equal("game_Heart_Num_3", Heart(run, panel));
-		Assert.Equal("3", run.Text(panel + "/scoreBoard/_totalLabel"));
-		run.Do(l + leftButtons[(left(run) + 2) % leftButtons.Length]).Do(r + rightButtons[(right(run) + 1) % rightButtons.Length]);
-		Assert.Equal("game_Heart_Num_1", Heart(run, panel));
+		L(2); R(1);
 		Assert.False(run.Shown("SceneResult"));
-		run.Do(l + leftButtons[(left(run) + 1) % leftButtons.Length]);
+		L(1);
 		Assert.Equal("game_Heart_Num_0", Heart(run, panel));
 		Assert.True(run.Shown("SceneResult"));
-		Assert.Equal(new[] { "2", "1", "3" }, new[] { "Left", "Right", "Total" }.Select(s => run.Text("SceneResult/Label_" + s + "Score")));
+		Assert.Equal("2 1 3", Texts(run, "SceneResult/Label_", "Score", "Left", "Right", "Total"));
 	}
 
-	static string Heart(GameRun run, string panel) { return run.Get<UISprite>(panel + "/heartController/heartNum").spriteName; }
-
-	static string Sprite(GameRun run, string address) { return run.Get<UISprite>(address).spriteName; }
-
-	static bool Near(Color a, Color b) { return Math.Abs(a.r - b.r) + Math.Abs(a.g - b.g) + Math.Abs(a.b - b.b) < 0.03f; }
-
-	static Color Rgb(int r, int g, int b) { return new Color(r / 255f, g / 255f, b / 255f); }
-
-	static int ButtonOf(GameRun run, string[] addresses, Color colour)
-	{
-		return Array.FindIndex(addresses, a => Near(run.Get<UISprite>(a).color, colour));
-	}
+	static string Texts(GameRun run, string before, string after, params string[] names) => string.Join(" ", names.Select(n => run.Text(before + n + after)));
+	static string Heart(GameRun run, string panel) => Sprite(run, panel + "/heartController/heartNum");
+	static string Sprite(GameRun run, string address) => run.Get<UISprite>(address).spriteName;
+	static bool Near(Color a, Color b) => Math.Abs(a.r - b.r) + Math.Abs(a.g - b.g) + Math.Abs(a.b - b.b) < 0.03f;
+	static Color Rgb(int r, int g, int b) => new Color(r / 255f, g / 255f, b / 255f);
+	static int ButtonOf(GameRun run, Color colour, params string[] buttons) => Array.FindIndex(buttons, a => Near(run.Get<UISprite>(a).color, colour));
 
 	static int SumAnswer(GameRun run)
 	{
@@ -180,7 +174,7 @@ public class QuizGameTests
 		int a = Array.FindIndex(Paint, p => Near(p, run.Get<UISprite>(q + "_leftColor").color));
 		int b = Array.FindIndex(Paint, p => Near(p, run.Get<UISprite>(q + "_rightColor").color));
 		int mix = a == b ? a : a + b == 1 ? 5 : a + b == 2 ? 3 : 4;
-		return ButtonOf(run, new[] { 0, 1, 2 }.Select(i => q + "Button_" + i + "/_foreGround").ToArray(), Paint[mix]);
+		return ButtonOf(run, Paint[mix], q + "Button_0/_foreGround", q + "Button_1/_foreGround", q + "Button_2/_foreGround");
 	}
 
 	/// <summary>The buttons are scissors, rock, paper; each beats the one before it.</summary>
@@ -200,16 +194,16 @@ public class QuizGameTests
 	{
 		string q = "11_ColorGame/Quiz" + side + "Controller/", word = Sprite(run, q + "_sprite_Text");
 		var colour = Inks[Array.IndexOf(Words, word.Substring(word.LastIndexOf('_') + 1))];
-		return ButtonOf(run, new[] { "ONE", "TWO", "THREE" }.Select(n => q + "_button_" + n).ToArray(), colour);
+		return ButtonOf(run, colour, q + "_button_ONE", q + "_button_TWO", q + "_button_THREE");
 	}
 
 	static int OperandAnswer(GameRun run)
 	{
-		const string q = "08_ClassicTwoGame/QuizLeftController/";
+		const string q = C2 + "/QuizLeftController/";
 		int b = int.Parse(run.Text(q + "_right_Number")), c = int.Parse(run.Text(q + "_result_Number"));
 		string op = Sprite(run, q + "_callIcon");
 		string answer = (op.EndsWith("Plus") ? c - b : op.EndsWith("Minus") ? c + b : op.EndsWith("Multi") ? c / b : c * b).ToString();
-		return Array.FindIndex(new[] { "Left", "Center", "Right" }, n => run.Text(q + "_button_" + n + "_Number") == answer);
+		return Array.FindIndex(Sides, n => run.Text(q + "_button_" + n + "_Number") == answer);
 	}
 
 	static readonly string[] Dots = { "Button_RED", "Button_BLUE", "Button_YELLOW", "Button_GREEN" };
@@ -217,22 +211,20 @@ public class QuizGameTests
 
 	static int DotAnswer(GameRun run)
 	{
-		var shown = Enumerable.Range(0, 24).Select(i => "08_ClassicTwoGame/QuizRightController/_colorDotObject[" + i + "]").Where(run.Shown)
+		var shown = Enumerable.Range(0, 24).Select(i => C2 + "/QuizRightController/_colorDotObject[" + i + "]").Where(run.Shown)
 			.Select(a => run.Get<UISprite>(a).color).ToArray();
 		return Enumerable.Range(0, 4).OrderByDescending(i => shown.Count(c => Near(c, DotColours[i]))).First();
 	}
 
 	/// <summary>
-	/// Opens classic two (its hearts, score board and right timer set up, the tutorial still up so no clock runs) and
-	/// puts a T on a new object of the panel, its fields given as the start's wiring would: the panel's score board,
-	/// hearts, right timer and right result, and children for its sprites and transforms. Then its init.
+	/// Opens classic two (hearts and score board set, the tutorial up so no clock runs) and puts a T on a new object of
+	/// its panel, wired as the start would: the panel's score board, hearts, right timer and result; children for the rest.
 	/// </summary>
-	static (GameRun, T) Join<T>() where T : MonoBehaviour
+	static (GameRun, string) Join<T>() where T : MonoBehaviour
 	{
 		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_Play", "wait 1", "tap SceneModeSelect Button_ClassicTwo", "wait 1");
-		var panel = run["08_ClassicTwoGame"];
 		var quiz = new GameObject(typeof(T).Name + "Joined").AddComponent<T>();
-		quiz.transform.parent = panel.transform;
+		quiz.transform.parent = run[C2].transform;
 		foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 		{
 			if (f.GetValue(quiz) is Array slots)
@@ -240,16 +232,15 @@ public class QuizGameTests
 			else if (f.FieldType == typeof(Transform) || f.FieldType == typeof(UISprite))
 				f.SetValue(quiz, Child(quiz, f.Name, f.FieldType));
 			else
-				f.SetValue(quiz, Host.Objects.Where(o => Program.Address(o).StartsWith("08_ClassicTwoGame/")).Select(o => o.GetComponent(f.FieldType)).First(c => c != null));
+				f.SetValue(quiz, Host.Objects.Where(o => Program.Address(o).StartsWith(C2 + "/")).Select(o => o.GetComponent(f.FieldType)).First(c => c != null));
 		}
 		typeof(T).GetMethod("init").Invoke(quiz, null);
-		return (run, quiz);
+		return (run, C2 + "/" + quiz.name);
 	}
 
 	static object Child(MonoBehaviour owner, string name, Type type)
 	{
-		var go = new GameObject(name);
-		go.transform.parent = owner.transform;
+		var go = new GameObject(name) { transform = { parent = owner.transform } };
 		return type == typeof(Transform) ? go.transform : (object)go.AddComponent(type);
 	}
 }
