@@ -89,9 +89,11 @@ public static class Scenes
 		training._srpTime = TrainingClock(manager.SceneSRPGame);
 		training._memoryTime = TrainingClock(manager.SceneMemoryGame);
 
-		// Their quiz timers belong to the mode's own part, which the daily training turns off.
+		// The quiz timers belong to the mode's own part, which the daily training turns off.
 		ModeTimers(manager.SceneGame, typeof(GameTimerLeftController), typeof(GameTimerRightController));
 		ModeTimers(manager.SceneSRPGame, typeof(SRPGameTimeLeftController), typeof(SRPGameTimeRightController));
+		ModeTimers(manager.SceneColorGame, typeof(ColorGameTimerLeftController), typeof(ColorGameTimerRightController));
+		ModeTimers(manager.SceneClassicTwoGame, typeof(ClassicTwoTimerLeftController), typeof(ClassicTwoTimerRightController));
 
 		manager.SceneMemoryGame.GetComponent<MemoryGameManager>()._cardPrefab = Card("MemoryCard", typeof(MemoryCardButtonController));
 		manager.ScenePairGame.GetComponent<PairGameSceneManager>()._cardPrefab = Card("PairCard", typeof(PairCardButtonController));

@@ -54,7 +54,7 @@ public class QuizGameTests
 			Assert.Equal("game_Heart_Num_5", Heart(run, panel));
 			run.Do("wait 0.15");
 			Assert.Equal("game_Heart_Num_3", Heart(run, panel));
-			Assert.True(run.Shown(panel + "/leftTimerController/_resultLeft/_timeUP") && run.Shown(panel + "/rightTimerController/_resultRight/_timeUP"));
+			Assert.True(run.Shown(panel + "/_resultLeft/_timeUP") && run.Shown(panel + "/_resultRight/_timeUP"));
 			// During the half-second pause after a time-out the buttons do nothing; then each side has its full time again.
 			run.Do("tap " + panel + "/QuizLeftController " + left, "wait 4.5");
 			Assert.Equal("game_Heart_Num_3", Heart(run, panel));
