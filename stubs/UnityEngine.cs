@@ -132,16 +132,12 @@ namespace UnityEngine
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			var m = Host.FindMethod(GetType(), methodName);
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
 			return Host.StartRoutine(this, methodName, routine);
 		}
-
-		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartRoutine(this, null, routine); }
 
 		/// <summary>Ends every coroutine of that name on this behaviour; one that stops itself runs on to its next yield.</summary>
 		public void StopCoroutine(string methodName)
@@ -212,7 +208,6 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string childName) { return children.FirstOrDefault(c => c.gameObject.name == childName); }
 	}
 
 	public struct Vector2
@@ -226,7 +221,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -243,7 +237,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Vector3 v && this == v; }
 		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode(); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
 		public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
 	}
 
@@ -279,7 +272,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float deltaTime { get { return Host.Step * timeScale; } }
 		public static float unscaledDeltaTime { get { return Host.Step; } }
-		public static float time { get { return (float)Host.scaledTime; } }
 	}
 
 	public enum KeyCode { Escape }

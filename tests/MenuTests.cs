@@ -90,6 +90,19 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void NewGameNoticeShowsWhenDrivenAndItsOkClosesIt()
+	{
+		// Nothing in the scene opens the notice: it is driven as the menu would drive it.
+		var run = new GameRun().ToMenu();
+		Assert.False(run.Shown("SceneMenu/newGameNotice"));
+		run.Get<NewGameNotice>("SceneMenu/newGameNotice").NoticeActive();
+		Assert.True(run.Shown("SceneMenu/newGameNotice"));
+		run.Do("tap SceneMenu/newGameNotice Button_OK", "key escape", "wait 0.1");
+		Assert.False(run.Shown("SceneMenu/newGameNotice"));
+		Assert.True(run.Shown("SceneExitPopup"));
+	}
+
+	[Fact]
 	public void ModeSelectWaitsForPunchSlidesReadyPopupAndGoesBack()
 	{
 		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_Play", "tap SceneModeSelect Button_Classic", "wait 0.3");
