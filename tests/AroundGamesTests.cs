@@ -17,20 +17,11 @@ public class AroundGamesTests
 			"tap 04_Game Button_Tutorial", "wait 3.2");
 	}
 
-	/// <summary>The left sum as a player reads it: the two numbers and the sign.</summary>
-	static int LeftAnswer(GameRun run)
-	{
-		int a = int.Parse(run.Text(Left + "/LeftNumberLabel")), b = int.Parse(run.Text(Left + "/RightNumberLabel"));
-		string sign = run.Get<UISprite>(Left + "/CalIcon").spriteName;
-		return sign == "game_QuizCal_Plus" ? a + b : sign == "game_QuizCal_Minus" ? a - b : a * b;
-	}
-
 	/// <summary>Taps the left button that shows (or, wrong, does not show) the answer.</summary>
 	static void AnswerLeft(GameRun run, bool right)
 	{
-		int answer = LeftAnswer(run);
-		int i = Enumerable.Range(0, 3).First(k => (run.Text(Left + "/Button_" + k + "/_numberLabel") == answer.ToString()) == right);
-		run.Do("tap " + Left + " " + Press[i]);
+		int answer = run.ClassicSumButton();
+		run.Do("tap " + Left + " " + Press[right ? answer : (answer + 1) % 3]);
 		// The result opens on the last tap; the test looks at it before the next frame.
 		if (!run.Shown("SceneResult")) run.Do("wait 0.1");
 	}

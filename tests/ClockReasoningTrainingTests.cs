@@ -84,12 +84,8 @@ public class ClockReasoningTrainingTests
 	/// <summary>The classic game's left sum: the button that shows the answer, or one that does not.</summary>
 	static string ClassicLeftButton(GameRun run, bool right)
 	{
-		const string quiz = "04_Game/QuizLeftController/";
-		int a = int.Parse(run.Text(quiz + "LeftNumberLabel")), b = int.Parse(run.Text(quiz + "RightNumberLabel"));
-		string op = run.Get<UISprite>(quiz + "CalIcon").spriteName;
-		int answer = op.EndsWith("Plus") ? a + b : op.EndsWith("Minus") ? a - b : a * b;
-		int i = Enumerable.Range(0, 3).First(k => (run.Text(quiz + "Button_" + k + "/_numberLabel") == answer.ToString()) == right);
-		return "tap 04_Game/QuizLeftController " + new[] { "ButtonLeft", "ButtonCenter", "ButtonRight" }[i];
+		int answer = run.ClassicSumButton();
+		return "tap 04_Game/QuizLeftController " + new[] { "ButtonLeft", "ButtonCenter", "ButtonRight" }[right ? answer : (answer + 1) % 3];
 	}
 
 	/// <summary>One training game to its 20 s end: classic one sum wrong, one right; memory its first board. Returns the score shown.</summary>

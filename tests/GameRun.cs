@@ -50,4 +50,14 @@ public sealed class GameRun
 	public T Get<T>(string address) { return this[address].GetComponent<T>(); }
 	public string Text(string address) { return Get<UILabel>(address).text; }
 	public bool Shown(string address) { return this[address] != null && this[address].activeInHierarchy; }
+
+	/// <summary>The classic game's left sum read off the screen: the button (0 left, 1 centre, 2 right) that shows it.</summary>
+	public int ClassicSumButton()
+	{
+		const string quiz = "04_Game/QuizLeftController/";
+		int a = int.Parse(Text(quiz + "LeftNumberLabel")), b = int.Parse(Text(quiz + "RightNumberLabel"));
+		string sign = Get<UISprite>(quiz + "CalIcon").spriteName;
+		string answer = (sign.EndsWith("Plus") ? a + b : sign.EndsWith("Minus") ? a - b : a * b).ToString();
+		return Enumerable.Range(0, 3).First(i => Text(quiz + "Button_" + i + "/_numberLabel") == answer);
+	}
 }

@@ -12,7 +12,7 @@ public class QuizGameTests
 		Sides = { "Left", "Center", "Right" };
 
 	[Fact]
-	public void ClassicSumsAndColourMixing() { Round(Play("Classic", "04_Game"), "04_Game", Three, SumAnswer, Three, MixAnswer); }
+	public void ClassicSumsAndColourMixing() { Round(Play("Classic", "04_Game"), "04_Game", Three, run => run.ClassicSumButton(), Three, MixAnswer); }
 
 	[Fact]
 	public void CognitiveRockPaperScissors() { Round(Play("Cognitive", "06_SRPGame"), "06_SRPGame", Three, r => HandAnswer(r, "Left"), Three, r => HandAnswer(r, "Right")); }
@@ -155,15 +155,6 @@ public class QuizGameTests
 	static bool Near(Color a, Color b) => Math.Abs(a.r - b.r) + Math.Abs(a.g - b.g) + Math.Abs(a.b - b.b) < 0.03f;
 	static Color Rgb(int r, int g, int b) => new Color(r / 255f, g / 255f, b / 255f);
 	static int ButtonOf(GameRun run, Color colour, params string[] buttons) => Array.FindIndex(buttons, a => Near(run.Get<UISprite>(a).color, colour));
-
-	static int SumAnswer(GameRun run)
-	{
-		const string q = "04_Game/QuizLeftController/";
-		int a = int.Parse(run.Text(q + "LeftNumberLabel")), b = int.Parse(run.Text(q + "RightNumberLabel"));
-		string op = Sprite(run, q + "CalIcon");
-		string answer = (op.EndsWith("Plus") ? a + b : op.EndsWith("Minus") ? a - b : a * b).ToString();
-		return Array.FindIndex(new[] { 0, 1, 2 }, i => run.Text(q + "Button_" + i + "/_numberLabel") == answer);
-	}
 
 	// Yellow, blue, red and their mixes: yellow+blue green, yellow+red orange, blue+red violet.
 	static readonly Color[] Paint = { Rgb(255, 255, 0), Rgb(39, 114, 178), Rgb(255, 0, 0), Rgb(255, 145, 0), Rgb(113, 54, 151), Rgb(0, 142, 91) };
