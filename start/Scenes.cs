@@ -149,8 +149,6 @@ public static class Scenes
 
 	static bool IsWidget(Type t) { return typeof(UIWidget).IsAssignableFrom(t) || t == typeof(UIButton) || t == typeof(UIPopupList) || t == typeof(Text); }
 
-	static IEnumerable<Transform> Tree(Transform t) { return new[] { t }.Concat(Enumerable.Range(0, t.childCount).SelectMany(i => Tree(t.GetChild(i)))); }
-
 	static Transform Root(Transform t) { while (t.parent != null) t = t.parent; return t; }
 
 	/// <summary>
@@ -161,7 +159,7 @@ public static class Scenes
 	/// </summary>
 	static void Wire(GameObject root = null)
 	{
-		var queue = new Queue<MonoBehaviour>((root == null ? Host.Objects.ToArray() : Tree(root.transform).Select(t => t.gameObject))
+		var queue = new Queue<MonoBehaviour>((root == null ? Host.Objects.ToArray() : Host.Tree(root.transform).Select(t => t.gameObject))
 			.SelectMany(o => o.GetComponents<MonoBehaviour>()));
 		while (queue.Count > 0)
 		{
@@ -191,7 +189,7 @@ public static class Scenes
 			return new AudioClip { name = name };
 		for (var t = owner.transform; t != null; t = t.parent)
 		{
-			var near = Tree(t).Select(x => x.gameObject.GetComponent(type)).FirstOrDefault(c => c != null);
+			var near = Host.Tree(t).Select(x => x.gameObject.GetComponent(type)).FirstOrDefault(c => c != null);
 			if (near != null) return near;
 		}
 		var onRoots = Host.Objects.Where(o => o.transform.parent == null).Select(o => o.GetComponent(type)).Where(c => c != null).ToArray();
@@ -202,7 +200,7 @@ public static class Scenes
 	{
 		if (type == typeof(AudioClip))
 			return new AudioClip { name = name };
-		var go = Tree(owner.transform).Skip(1).Select(t => t.gameObject).FirstOrDefault(o => o.name == name && (type == typeof(GameObject) || type == typeof(Transform) || o.GetComponent(type) != null))
+		var go = Host.Tree(owner.transform).Skip(1).Select(t => t.gameObject).FirstOrDefault(o => o.name == name && (type == typeof(GameObject) || type == typeof(Transform) || o.GetComponent(type) != null))
 			?? Make(name, owner.gameObject);
 		if (type == typeof(GameObject)) return go;
 		if (type == typeof(Transform)) return go.transform;

@@ -429,8 +429,7 @@ namespace UnityEngine
 		/// <summary>Destroys every scene object, builds the level, then wakes every active object in creation order.</summary>
 		public static void LoadLevel(string name)
 		{
-			foreach (var o in objects.ToArray()) Remove(o);
-			coroutines.Clear();
+			ClearScene();
 			building = true;
 			try { levels[name](); }
 			finally { building = false; }
@@ -495,8 +494,7 @@ namespace UnityEngine
 		/// <summary>Clears the scene, the queues and the time, for a new run.</summary>
 		public static void Reset()
 		{
-			foreach (var o in objects.ToArray()) Remove(o);
-			coroutines.Clear();
+			ClearScene();
 			posted.Clear();
 			destroyQueue.Clear();
 			keysNext.Clear();
@@ -504,6 +502,12 @@ namespace UnityEngine
 			Quit = false;
 			Time.timeScale = 1f;
 			scaledTime = 0;
+		}
+
+		static void ClearScene()
+		{
+			foreach (var o in objects.ToArray()) Remove(o);
+			coroutines.Clear();
 		}
 
 		static void Call(string message, Func<MonoBehaviour, bool> when, Action<MonoBehaviour> before)
@@ -553,7 +557,8 @@ namespace UnityEngine
 			go.transform.parent = null;
 		}
 
-		internal static IEnumerable<Transform> Tree(Transform root)
+		/// <summary>An object's transform and all below it, parents first.</summary>
+		public static IEnumerable<Transform> Tree(Transform root)
 		{
 			yield return root;
 			foreach (var child in root.children.ToArray())
