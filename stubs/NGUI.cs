@@ -24,7 +24,14 @@ public class UILabel : UIWidget
 public class UISprite : UIWidget
 {
 	public string spriteName;
-	public float fillAmount = 1f;
+	float _fillAmount = 1f;
+
+	// Kept within 0..1, as NGUI's sprite keeps it.
+	public float fillAmount
+	{
+		get { return _fillAmount; }
+		set { _fillAmount = value < 0f ? 0f : value > 1f ? 1f : value; }
+	}
 }
 
 public class UIButton : MonoBehaviour

@@ -471,11 +471,14 @@ namespace UnityEngine
 			posted.Clear();
 			foreach (var a in answers) a();
 			Call("Start", mb => !mb.started && mb.awoken, mb => mb.started = true);
-			Call("Update", mb => mb.started, null);
+			// A behaviour switched on during a pass joins that pass from the next frame.
+			var pass = ActiveBehaviours();
+			Call("Update", mb => mb.started && pass.Contains(mb), null);
 			foreach (var c in coroutines.ToArray())
 				if (!c.stopped && scaledTime + 1e-6 >= c.resumeAt) Advance(c);
 			coroutines.RemoveAll(c => c.stopped);
-			Call("LateUpdate", mb => mb.started, null);
+			pass = ActiveBehaviours();
+			Call("LateUpdate", mb => mb.started && pass.Contains(mb), null);
 			keysDown.Clear();
 			foreach (var o in destroyQueue.ToArray())
 			{
@@ -520,6 +523,11 @@ namespace UnityEngine
 					var m = FindMethod(mb.GetType(), message);
 					if (m != null && m.GetParameters().Length == 0) m.Invoke(mb, null);
 				}
+		}
+
+		static HashSet<MonoBehaviour> ActiveBehaviours()
+		{
+			return new HashSet<MonoBehaviour>(objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()));
 		}
 
 		internal static void Awaken(GameObject go) { Awaken(go, building); }

@@ -81,8 +81,11 @@ public class MenuTests
 		run.Do("tap SceneExitPopup Button_Cancle", "wait 0.5");
 		Assert.False(run.Shown("SceneExitPopup"));
 		Assert.True(run.Shown("SceneMenu"));
+		// Opened again, the popup does not take the same back key as its own cancel.
+		run.Do("key escape", "wait 0.3");
+		Assert.True(run.Shown("SceneExitPopup"));
 
-		run.Do("tap SceneMenu Button_Cancle", "wait 0.3");
+		run.Do("key escape", "wait 0.5", "tap SceneMenu Button_Cancle", "wait 0.3");
 		Assert.True(run.Shown("SceneExitPopup"));
 		Assert.False(Host.Quit);
 		run.Do("tap SceneExitPopup Button_Ok");
