@@ -63,8 +63,12 @@ public class PairCardButtonController : MonoBehaviour {
 		if(!_touchState){
 			return;
 		}
-		// During the preview the card is already face up, so the tap is checked straight away.
+		// During the preview the card is already face up, so the tap is checked straight away; before
+		// the preview has turned it over, the tap is not taken.
 		if(PairGameSceneManager._countState){
+			if(!_cardNumObject.gameObject.activeSelf){
+				return;
+			}
 			CardCountCheck();
 		}else{
 			// Stops any reveal still running so the two rotations do not add up on the same object.

@@ -145,7 +145,7 @@ public class CardGameTests
 		run.Do("tap " + Pair + " Button_Tutorial", "wait 0.6");
 		Assert.True(run.Shown(Pair + "/tutorialScene"));
 		Assert.All(Cards(run, Pair), c => Assert.False(FaceUp(run, c)));
-		return run.Do("wait 2.5", "tap " + Pair + " Button_Tutorial", "wait 0.6");
+		return run.Do("wait 2.5", "tap " + Pair + " Button_Tutorial");
 	}
 
 	// The pairs read during the preview: each a pair of addresses.
@@ -160,13 +160,16 @@ public class CardGameTests
 	[Fact]
 	public void PairPreviewMatchesMismatchesBiggerBoardAndResult()
 	{
+		// A tap before the preview has turned the cards over is not taken.
 		var run = StartPair();
+		run.Do("tap " + Cards(run, Pair)[0] + " Button_Card_Flip", "wait 0.6");
 		Assert.False(run.Shown(Pair + "/tutorialScene"));
 		var pairs = Pairs(run);
 		Assert.Equal(6, pairs.Sum(p => p.Length));
 		Assert.All(pairs, p => Assert.Equal(2, p.Length));
 		run.Do("wait 2.1");
 		Assert.All(pairs.SelectMany(p => p), c => Assert.False(FaceUp(run, c)));
+		Assert.Equal("0", PairScore(run));
 
 		// A matched pair scores and stays open.
 		Tap(run, pairs[0][0]);
@@ -212,7 +215,7 @@ public class CardGameTests
 	[Fact]
 	public void PairTapInThePreviewIsCheckedAtOnceAndAnOpenCardTakesNoMoreTaps()
 	{
-		var run = StartPair();
+		var run = StartPair().Do("wait 0.6");
 		var pairs = Pairs(run);
 		run.Do("tap " + pairs[0][0] + " Button_Card_Flip", "wait 0.05");
 		Assert.True(FaceUp(run, pairs[0][0]));
