@@ -20,6 +20,8 @@ public static class Program
 			try { Execute(line); }
 			catch (Exception e) { Console.WriteLine(e.InnerException ?? e); }
 		}
+		// The end of the input is the player closing the app.
+		if (!Host.Quit) Application.Quit();
 		return 0;
 	}
 
@@ -59,7 +61,7 @@ public static class Program
 					Show(root);
 				break;
 			case "quit":
-				Host.Quit = true;
+				Application.Quit();
 				break;
 			default:
 				Console.WriteLine(word.Length > 1 && target == null && word[0] != "key" && word[0] != "focus" && word[0] != "wait"

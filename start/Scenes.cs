@@ -98,6 +98,15 @@ public static class Scenes
 		manager.SceneMemoryGame.GetComponent<MemoryGameManager>()._cardPrefab = Card("MemoryCard", typeof(MemoryCardButtonController));
 		manager.ScenePairGame.GetComponent<PairGameSceneManager>()._cardPrefab = Card("PairCard", typeof(PairCardButtonController));
 
+		// Parts that lie under another part of their screen, which shows and hides them with it: each game's tutorial
+		// labels, the sign-in question and gauge, the ready popup's text.
+		foreach (var game in Host.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(c => c.GetType().GetField("tutorialScene") != null).ToArray())
+			Nest(game, "tutorialScene", game.GetType().GetFields().Select(f => f.Name).Where(n => n.StartsWith("_tutorial_")).ToArray());
+		var login = manager.SceneGoogleLogin.GetComponent<GoogleLoginManager>();
+		Nest(login, "_loginForm", "_loginTitle", "_loginYes", "_loginNo");
+		Nest(login, "_loadingForm", "_loadingText", "_loadingForeGage");
+		Nest(manager.SceneModeSelect.GetComponent<ModeSelectManager>(), "_readyPopup", "_readyLabel");
+
 		Wire();
 		var menuManager = menu.GetComponent<MenuSceneManager>();
 		menuManager._popupLanguage.onChange.Add(new EventDelegate(menuManager, "languageChange"));
@@ -105,9 +114,12 @@ public static class Scenes
 		// The games write their touch prompt through the label on that object.
 		foreach (GameObject prompt in Host.Objects.Where(o => o.name == "_touchLabel").ToArray())
 			prompt.AddComponent<UILabel>();
-		// The time-over signs are saved hidden; the games show them when the clock runs out.
-		foreach (GameObject sign in Host.Objects.Where(o => o.name == "_timeOverScene").ToArray())
+		// Saved hidden: the time-over signs and the right/wrong marks, which the games show; the sign-in gauge, which
+		// its OK shows; the ready popup and its button, below the screen where Button_RaedyClose leaves them.
+		var hidden = new[] { "_timeOverScene", "_resultLeft", "_resultRight", "_QuizAnswerResult", "_loadingForm", "_readyPopup", "_readyPopupButton" };
+		foreach (GameObject sign in Host.Objects.Where(o => hidden.Contains(o.name)).ToArray())
 			sign.SetActive(false);
+		manager.SceneModeSelect.GetComponent<ModeSelectManager>()._readyPopup.transform.localPosition = new Vector3(0, -480, 0);
 		// The menu's siblings wait for their Active methods.
 		foreach (GameObject screen in new[] { countdown, manager.SceneHelp, manager.SceneModeSelect, manager.SceneGoogleLogin, manager.ScenePause,
 			manager.SceneGame, manager.SceneSRPGame, manager.SceneMemoryGame, manager.SceneClassicTwoGame, manager.ScenePairGame, manager.SceneColorGame,
@@ -129,6 +141,16 @@ public static class Scenes
 		var mode = Make("ModeScene", game);
 		Make("leftTimerController", mode, left);
 		Make("rightTimerController", mode, right);
+	}
+
+	static void Nest(MonoBehaviour owner, string parent, params string[] fields)
+	{
+		var under = Make(parent, owner.gameObject);
+		foreach (string name in fields)
+		{
+			var type = owner.GetType().GetField(name).FieldType;
+			Make(name, under, type == typeof(GameObject) ? new Type[0] : new[] { type });
+		}
 	}
 
 	/// <summary>A card prefab: outside the scene, wired to its own children, copied by Instantiate.</summary>

@@ -113,22 +113,21 @@ public class MenuTests
 		Assert.False(run.Shown("04_Game"));
 		Assert.Equal("Clásico", run.Text("SceneModeSelect/_modeClassic"));
 		Assert.Equal("Razonamiento", run.Text("SceneModeSelect/_modeResoning"));
-		Assert.Equal("Próximamente", run.Text("SceneModeSelect/_readyLabel"));
+		Assert.Equal("Próximamente", run.Text("SceneModeSelect/_readyPopup/_readyLabel"));
 
-		run.Do("tap SceneModeSelect Button_Ready", "wait 0.1");
-		Assert.True(run.Shown("SceneModeSelect/_readyPopup"));
-		run.Do("tap SceneModeSelect Button_RaedyClose", "wait 0.1");
-		Assert.True(run.Shown("SceneModeSelect/_readyPopup") && Y(run, "SceneModeSelect/_readyPopup") < -1f);
-		run.Do("wait 0.3");
+		// The ready popup waits hidden below the screen, slides in, and the modes wait while it is open.
 		Assert.False(run.Shown("SceneModeSelect/_readyPopup"));
-		Assert.Equal(-480f, Y(run, "SceneModeSelect/_readyPopup"));
-
 		run.Do("tap SceneModeSelect Button_Ready", "wait 0.1");
 		Assert.InRange(Y(run, "SceneModeSelect/_readyPopup"), -479f, -1f);
 		run.Do("tap SceneModeSelect Button_Classic", "wait 0.6");
 		Assert.False(run.Shown("04_Game"));
 		Assert.Equal(0f, Y(run, "SceneModeSelect/_readyPopup"), 3);
-		run.Do("tap SceneModeSelect Button_RaedyClose", "wait 0.5", "tap SceneModeSelect Button_Cancle", "wait 0.3");
+		run.Do("tap SceneModeSelect Button_RaedyClose", "wait 0.1");
+		Assert.True(run.Shown("SceneModeSelect/_readyPopup") && Y(run, "SceneModeSelect/_readyPopup") < -1f);
+		run.Do("wait 0.3");
+		Assert.False(run.Shown("SceneModeSelect/_readyPopup"));
+		Assert.Equal(-480f, Y(run, "SceneModeSelect/_readyPopup"));
+		run.Do("tap SceneModeSelect Button_Cancle", "wait 0.3");
 		Assert.True(run.Shown("SceneMenu"));
 		Assert.False(run.Shown("SceneModeSelect"));
 

@@ -52,6 +52,7 @@ public class QuizGameTests
 		{
 			var run = Play(mode, panel).Do("wait 4.4");
 			Assert.Equal("game_Heart_Num_5", Heart(run, panel));
+			Assert.False(run.Shown(panel + "/_resultLeft") || run.Shown(panel + "/_resultRight"));
 			run.Do("wait 0.15");
 			Assert.Equal("game_Heart_Num_3", Heart(run, panel));
 			Assert.True(run.Shown(panel + "/_resultLeft/_timeUP") && run.Shown(panel + "/_resultRight/_timeUP"));
@@ -119,7 +120,8 @@ public class QuizGameTests
 		Assert.Equal(Vector3.zero, run[panel].transform.localPosition);
 		Assert.False(run.Shown("GameCountdown"));
 		run.Do("wait 3");
-		Assert.True(run.Shown(panel + "/tutorialScene") && run.Shown(panel + "/_touchLabel"));
+		// The tutorial's labels lie under it and hide with it.
+		Assert.True(run.Shown(panel + "/tutorialScene/_tutorial_Title") && run.Shown(panel + "/_touchLabel"));
 		run.Do("tap " + panel + " Button_Tutorial");
 		Assert.Equal("game_Count_Num_3", Sprite(run, "GameCountdown/countNum"));
 		run.Do("wait 3.1");

@@ -41,11 +41,12 @@ public class ServiceTests
 		Assert.False(SignedInShown(run));
 		run.Do("tap SceneMenu Button_GoogleGame_Rank", "wait 0.1");
 		Assert.True(run.Shown("SceneGoogleLogin/_loginForm"));
-		Assert.Equal("¿Iniciar sesión para ver logros y clasificaciones?", run.Text("SceneGoogleLogin/_loginTitle"));
+		Assert.False(run.Shown("SceneGoogleLogin/_loadingForm"));
+		Assert.Equal("¿Iniciar sesión para ver logros y clasificaciones?", run.Text("SceneGoogleLogin/_loginForm/_loginTitle"));
 		run.Do("tap SceneGoogleLogin Button_Ok");
 		Assert.True(run.Shown("SceneGoogleLogin/_loadingForm"));
 		Assert.False(run.Shown("SceneGoogleLogin/_loginForm"));
-		Assert.Equal(0f, run.Get<UISprite>("SceneGoogleLogin/_loadingForeGage").fillAmount);
+		Assert.Equal(0f, run.Get<UISprite>("SceneGoogleLogin/_loadingForm/_loadingForeGage").fillAmount);
 		run.Do("wait 0.5");
 		Assert.False(run.Shown("SceneGoogleLogin"));
 		Assert.True(SignedInShown(run));
@@ -192,7 +193,8 @@ public class ServiceTests
 	{
 		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_More", "wait 0.1");
 		Assert.True(run.Get<PGManUnity_Android>("BrivevexManager").SignedIn);
-		Quit(run);
+		// The login state is left to be saved when the app quits.
+		run.Do("quit");
 		run = run.Restart().ToMenu().Do("tap SceneMenu Button_More", "wait 0.1");
 		Assert.Contains("[PGMan] signed out", run.Output.ToString());
 		Assert.False(run.Get<PGManUnity_Android>("BrivevexManager").SignedIn);
