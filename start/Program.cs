@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -42,7 +43,12 @@ public static class Program
 		switch (word[0])
 		{
 			case "tap" when word.Length >= 3 && target != null:
-				target.SendMessage(word[2], word.Length > 3 ? Argument(target, word[2], word[3]) : null);
+				// A touch reaches only a button that a shown screen has.
+				string screen = Regex.Replace(Address(target), @"#\d+|\[\d+\]", "");
+				if (target.activeInHierarchy && Scenes.Buttons.Any(b => b.screen == screen && b.methods.Contains(word[2])))
+					target.SendMessage(word[2], word.Length > 3 ? Argument(target, word[2], word[3]) : null);
+				else
+					Console.WriteLine("no button " + word[2] + " on " + Address(target));
 				break;
 			case "select" when word.Length >= 3 && target != null && target.GetComponent<UIPopupList>() != null:
 				target.GetComponent<UIPopupList>().value = string.Join(" ", word.Skip(2));

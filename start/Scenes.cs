@@ -14,6 +14,43 @@ public static class Scenes
 	public const string First = "InfoScene";
 	public const string Sample = "sampleUnity";
 
+	static readonly string[] Games = { "04_Game", "06_SRPGame", "08_ClassicTwoGame", "10_PairGame", "11_ColorGame", "12_ClockGame", "13_ResoningGame" };
+	static readonly string[] Results = { "SceneResult", "SceneClockResult", "SceneResoningResult" };
+
+	/// <summary>
+	/// The methods that each screen's buttons call, by the object's address without a shared name's #n or a slot's [n];
+	/// the README's table of screens and buttons mirrors it.
+	/// </summary>
+	public static readonly (string screen, string[] methods)[] Buttons = new[]
+	{
+		("SceneMenu", "Button_Play Button_Help Button_Sound Button_SkinShop Button_More Button_War Button_Cancle Button_GoogleGame_Rank "
+			+ "Button_GoogleGame_Achievements Button_GoogleGame_SignIn Button_GoogleGame_SignOut"),
+		("SceneHelp", "Button_Back"),
+		("SceneModeSelect", "Button_Classic Button_Cognitive Button_Memory Button_Color Button_Pair Button_Clock Button_Resoning Button_ClassicTwo "
+			+ "Button_Training Button_Ready Button_RaedyClose Button_Cancle"),
+		("SceneGoogleLogin", "Button_Ok Button_Cancle"),
+		("SceneExitPopup", "Button_Ok Button_Cancle Button_More"),
+		("ScenePause", "Button_Resume Button_Replay Button_Menu Button_Sound"),
+		("04_Game/QuizLeftController", "ButtonLeft ButtonCenter ButtonRight"),
+		("04_Game/QuizRightController", "ButtonLeft ButtonCenter ButtonRight"),
+		("06_SRPGame/QuizLeftController", "ButtonLeft ButtonCenter ButtonRight"),
+		("06_SRPGame/QuizRightController", "ButtonLeft ButtonCenter ButtonRight"),
+		("11_ColorGame/QuizLeftController", "Button_One Button_Two Button_Three"),
+		("11_ColorGame/QuizRightController", "Button_One Button_Two Button_Three"),
+		("08_ClassicTwoGame/QuizLeftController", "Button_Left Button_Center Button_Right"),
+		("08_ClassicTwoGame/QuizRightController", "Button_RED Button_BLUE Button_GREEN Button_YELLOW"),
+		("07_MemoryGame/MemoryCard(Clone)", "Button_Card_Flip"),
+		("10_PairGame/PairCard(Clone)", "Button_Card_Flip"),
+		("12_ClockGame", string.Join(" ", Enumerable.Range(1, 12).Select(h => "Button_Hour_" + h)
+			.Concat(Enumerable.Range(0, 12).Select(m => "Button_Min_" + (m * 5).ToString("00")))) + " Button_OK"),
+		("13_ResoningGame/_resoningButton", "Button_Press"),
+		("79_DailyTrainingScene", "Button_Play Button_Menu"),
+		("SkinShop", "Button_BasicSkin Button_FreeSkin Button_SeaSkin Button_CreyonSkin Button_Buy Button_Cancle Button_ShopClose"),
+		("sampleUnity", "onClick_Login onClick_InAppBilling onClick_Logout"),
+	}.Concat(Games.Select(game => (game, "Button_Tutorial GameMenu RePlay")))
+		.Concat(Results.Select(result => (result, "Button_Play Button_Menu Button_GoogleGame_Rank Button_GoogleGame_Achievements")))
+		.Select(row => (row.Item1, row.Item2.Split(' '))).ToArray();
+
 	public static void Register()
 	{
 		Host.RegisterLevel(First, BuildFirst);

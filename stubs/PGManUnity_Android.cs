@@ -14,7 +14,7 @@ public class PGManUnity_Android : MonoBehaviour
 	public IABResult IABResult_Call;
 
 	public bool SignedIn { get; private set; }
-	bool _payNext;
+	static bool _payNext;
 	int _orders;
 
 	public void PGMAN_Auth()
@@ -34,7 +34,7 @@ public class PGManUnity_Android : MonoBehaviour
 	}
 
 	/// <summary>Test-only: the next PGMAN_IAB call is paid. Never called by the game or the start.</summary>
-	public void PayNextPurchase()
+	public static void PayNextPurchase()
 	{
 		_payNext = true;
 	}

@@ -159,7 +159,7 @@ public class AroundGamesTests
 	public void NoAdsOnceASkinIsOwned()
 	{
 		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_SkinShop", "wait 0.5", "tap SkinShop Button_FreeSkin", "wait 0.5");
-		run.Get<PGManUnity_Android>("BrivevexManager").PayNextPurchase();
+		PGManUnity_Android.PayNextPurchase();
 		run.Do("tap SkinShop Button_Buy", "wait 0.5", "tap SkinShop Button_ShopClose", "wait 0.5");
 		Assert.True(run.Shown("SceneMenu"));
 

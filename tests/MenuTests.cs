@@ -100,7 +100,8 @@ public class MenuTests
 		Assert.False(run.Shown("SceneMenu/newGameNotice"));
 		run.Get<NewGameNotice>("SceneMenu/newGameNotice").NoticeActive();
 		Assert.True(run.Shown("SceneMenu/newGameNotice"));
-		run.Do("tap SceneMenu/newGameNotice Button_OK", "key escape", "wait 0.1");
+		run["SceneMenu/newGameNotice"].SendMessage("Button_OK");
+		run.Do("key escape", "wait 0.1");
 		Assert.False(run.Shown("SceneMenu/newGameNotice"));
 		Assert.True(run.Shown("SceneExitPopup"));
 	}

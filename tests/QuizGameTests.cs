@@ -101,7 +101,8 @@ public class QuizGameTests
 	static void Driven(GameRun run, string quiz, string buttons, Func<string, bool> looksRight)
 	{
 		var all = buttons.Split(' ');
-		Action<string> tap = b => run.Do("tap " + quiz + " Button_" + b);
+		// No screen shows these quizzes: their buttons are driven as a scene would wire them.
+		Action<string> tap = b => run[quiz].SendMessage("Button_" + b);
 		tap(all.First(looksRight));
 		Assert.Equal("1", run.Text(C2 + "/scoreBoard/_rightLabel"));
 		Assert.Equal("game_Heart_Num_5", Heart(run, C2));

@@ -162,20 +162,22 @@ public class ServiceTests
 			Assert.False(run.Shown("SkinShop/_objectSkinDetail"));
 		}
 
-		// Unpaid: nothing unlocks.
-		run.Do("tap SkinShop Button_SeaSkin", "tap SkinShop Button_Buy", "wait 0.5");
+		// Unpaid: nothing unlocks; the test's switch and the apply are no buttons.
+		run.Do("tap SkinShop Button_SeaSkin", "tap BrivevexManager PayNextPurchase", "tap SkinShop Button_Buy", "tap SkinShop Button_SkinApply", "wait 0.5");
 		Assert.Contains("[PGMan] purchase of SummerSkin (500) not paid", run.Output.ToString());
+		Assert.Contains("no button Button_SkinApply on SkinShop", run.Output.ToString());
 		Assert.True(run.Shown("SkinShop/_objectDetailViewSeaSkin"));
 		Assert.Equal("Button_Text_Money", run.Get<UISprite>("SkinShop/_button_Text_Buy").spriteName);
+		Assert.Equal(new UnityEngine.Vector3(-170, 75, 0), run["SkinShop/_apllySkin"].transform.localPosition);
 		// Paid: unlocked and applied; the sea skin's level loads and the shop opens again.
-		run.Get<PGManUnity_Android>("BrivevexManager").PayNextPurchase();
+		PGManUnity_Android.PayNextPurchase();
 		run.Do("tap SkinShop Button_Buy", "wait 0.5");
 		Assert.True(run.Shown("SkinShop/_objectShopMain"));
 		Assert.False(run.Shown("SkinShop/_seaskin_Ribon"));
 		Assert.Equal(new UnityEngine.Vector3(170, 75, 0), run["SkinShop/_apllySkin"].transform.localPosition);
 
 		// Back to the basic skin, then the owned sea skin again, which costs nothing.
-		run.Do("tap SkinShop Button_BasicSkin", "tap SkinShop Button_SkinApply", "wait 0.5");
+		run.Do("tap SkinShop Button_BasicSkin", "tap SkinShop Button_Buy", "wait 0.5");
 		Assert.True(run.Shown("SkinShop/_objectShopMain"));
 		Assert.Equal(new UnityEngine.Vector3(-170, 75, 0), run["SkinShop/_apllySkin"].transform.localPosition);
 		run.Do("tap SkinShop Button_SeaSkin");
@@ -213,7 +215,7 @@ public class ServiceTests
 		Assert.Equal("AuthResult name :Local Player Point : 0", Output());
 		run.Do("tap sampleUnity onClick_InAppBilling", "wait 0.1");
 		Assert.Equal("IAB", Output());
-		run.Get<PGManUnity_Android>("sampleUnity").PayNextPurchase();
+		PGManUnity_Android.PayNextPurchase();
 		run.Do("tap sampleUnity onClick_InAppBilling", "wait 0.1");
 		Assert.Equal("IABPurchaseFinishedResult OrderID : order-1 Payment token : token-1", Output());
 		run.Do("tap sampleUnity onClick_Logout");
