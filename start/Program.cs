@@ -44,11 +44,11 @@ public static class Program
 		{
 			case "tap" when word.Length >= 3 && target != null:
 				// A touch reaches only a button that a shown screen has.
-				string screen = Regex.Replace(Address(target), @"#\d+|\[\d+\]", "");
+				string address = Address(target), screen = Regex.Replace(address, @"#\d+|\[\d+\]", "");
 				if (target.activeInHierarchy && Scenes.Buttons.Any(b => b.screen == screen && b.methods.Contains(word[2])))
 					target.SendMessage(word[2], word.Length > 3 ? Argument(target, word[2], word[3]) : null);
 				else
-					Console.WriteLine("no button " + word[2] + " on " + Address(target));
+					Console.WriteLine("no button " + word[2] + " on " + address);
 				break;
 			case "select" when word.Length >= 3 && target != null && target.GetComponent<UIPopupList>() != null:
 				target.GetComponent<UIPopupList>().value = string.Join(" ", word.Skip(2));

@@ -142,7 +142,8 @@ public static class Scenes
 		var login = manager.SceneGoogleLogin.GetComponent<GoogleLoginManager>();
 		Nest(login, "_loginForm", "_loginTitle", "_loginYes", "_loginNo");
 		Nest(login, "_loadingForm", "_loadingText", "_loadingForeGage");
-		Nest(manager.SceneModeSelect.GetComponent<ModeSelectManager>(), "_readyPopup", "_readyLabel");
+		// The ready popup waits below the screen, where Button_RaedyClose leaves it.
+		Nest(manager.SceneModeSelect.GetComponent<ModeSelectManager>(), "_readyPopup", "_readyLabel").transform.localPosition = new Vector3(0, -480, 0);
 
 		Wire();
 		var menuManager = menu.GetComponent<MenuSceneManager>();
@@ -152,11 +153,10 @@ public static class Scenes
 		foreach (GameObject prompt in Host.Objects.Where(o => o.name == "_touchLabel").ToArray())
 			prompt.AddComponent<UILabel>();
 		// Saved hidden: the time-over signs and the right/wrong marks, which the games show; the sign-in gauge, which
-		// its OK shows; the ready popup and its button, below the screen where Button_RaedyClose leaves them.
+		// its OK shows; the ready popup and its button, which Button_Ready shows.
 		var hidden = new[] { "_timeOverScene", "_resultLeft", "_resultRight", "_QuizAnswerResult", "_loadingForm", "_readyPopup", "_readyPopupButton" };
 		foreach (GameObject sign in Host.Objects.Where(o => hidden.Contains(o.name)).ToArray())
 			sign.SetActive(false);
-		manager.SceneModeSelect.GetComponent<ModeSelectManager>()._readyPopup.transform.localPosition = new Vector3(0, -480, 0);
 		// The menu's siblings wait for their Active methods.
 		foreach (GameObject screen in new[] { countdown, manager.SceneHelp, manager.SceneModeSelect, manager.SceneGoogleLogin, manager.ScenePause,
 			manager.SceneGame, manager.SceneSRPGame, manager.SceneMemoryGame, manager.SceneClassicTwoGame, manager.ScenePairGame, manager.SceneColorGame,
@@ -180,7 +180,7 @@ public static class Scenes
 		Make("rightTimerController", mode, right);
 	}
 
-	static void Nest(MonoBehaviour owner, string parent, params string[] fields)
+	static GameObject Nest(MonoBehaviour owner, string parent, params string[] fields)
 	{
 		var under = Make(parent, owner.gameObject);
 		foreach (string name in fields)
@@ -188,6 +188,7 @@ public static class Scenes
 			var type = owner.GetType().GetField(name).FieldType;
 			Make(name, under, type == typeof(GameObject) ? new Type[0] : new[] { type });
 		}
+		return under;
 	}
 
 	/// <summary>A card prefab: outside the scene, wired to its own children, copied by Instantiate.</summary>
