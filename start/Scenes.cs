@@ -136,9 +136,9 @@ public static class Scenes
 		manager.ScenePairGame.GetComponent<PairGameSceneManager>()._cardPrefab = Card("PairCard", typeof(PairCardButtonController));
 
 		// Parts that lie under another part of their screen, which shows and hides them with it: each game's tutorial
-		// labels, the sign-in question and gauge, the ready popup's text.
+		// labels and example hint, the sign-in question and gauge, the ready popup's text.
 		foreach (var game in Host.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(c => c.GetType().GetField("tutorialScene") != null).ToArray())
-			Nest(game, "tutorialScene", game.GetType().GetFields().Select(f => f.Name).Where(n => n.StartsWith("_tutorial_")).ToArray());
+			Nest(game, "tutorialScene", game.GetType().GetFields().Select(f => f.Name).Where(n => n.StartsWith("_tutorial_") || n.StartsWith("_tutoHint_")).ToArray());
 		var login = manager.SceneGoogleLogin.GetComponent<GoogleLoginManager>();
 		Nest(login, "_loginForm", "_loginTitle", "_loginYes", "_loginNo");
 		Nest(login, "_loadingForm", "_loadingText", "_loadingForeGage");

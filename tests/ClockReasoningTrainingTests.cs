@@ -162,6 +162,7 @@ public class ClockReasoningTrainingTests
 	public void ReasoningFindTheHintedTileUntilTheMinuteEndsThenTheResult()
 	{
 		var run = StartReasoning();
+		Assert.False(run["13_ResoningGame/tutorialScene/_tutoHint_0"].activeInHierarchy);
 		AnswerReasoning(run, true, 1);
 		Assert.Equal("2", run.Text("13_ResoningGame/_scoreLabel"));
 		AnswerReasoning(run, true, 1);
