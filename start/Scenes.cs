@@ -243,10 +243,8 @@ public static class Scenes
 
 	static object Resolve(MonoBehaviour owner, string name, Type type, bool several, Queue<MonoBehaviour> queue)
 	{
-		if (type == typeof(GameObject) || type == typeof(Transform) || IsWidget(type) || several)
+		if (type == typeof(GameObject) || type == typeof(Transform) || type == typeof(AudioClip) || IsWidget(type) || several)
 			return Child(owner, name, type, queue);
-		if (type == typeof(AudioClip))
-			return new AudioClip { name = name };
 		for (var t = owner.transform; t != null; t = t.parent)
 		{
 			var near = Host.Tree(t).Select(x => x.gameObject.GetComponent(type)).FirstOrDefault(c => c != null);

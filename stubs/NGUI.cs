@@ -72,10 +72,7 @@ public class EventDelegate
 	public void Execute()
 	{
 		if (_target == null || string.IsNullOrEmpty(_methodName)) return;
-		MethodInfo m = null;
-		for (System.Type t = _target.GetType(); t != null && m == null; t = t.BaseType)
-			m = t.GetMethod(_methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-				null, System.Type.EmptyTypes, null);
-		if (m != null) m.Invoke(_target, null);
+		MethodInfo m = Host.FindMethod(_target.GetType(), _methodName);
+		if (m != null && m.GetParameters().Length == 0) m.Invoke(_target, null);
 	}
 }

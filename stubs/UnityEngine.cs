@@ -604,7 +604,6 @@ namespace UnityEngine
 		internal static GameObject Clone(GameObject original)
 		{
 			var map = new Dictionary<object, object>();
-			var copies = new List<Component>();
 			GameObject CopyTree(Transform source, Transform parent)
 			{
 				var go = new GameObject(parent == null ? source.gameObject.name + "(Clone)" : source.gameObject.name);
@@ -621,7 +620,6 @@ namespace UnityEngine
 					copy.Attach(go);
 					go.components.Add(copy);
 					map[c] = copy;
-					copies.Add(copy);
 				}
 				foreach (var child in source.children.ToArray()) CopyTree(child, go.transform);
 				return go;
