@@ -7,9 +7,6 @@ using Xunit;
 /// <summary>Jobs 18-20: pause, result, ads, played through a classic game.</summary>
 public class AroundGamesTests
 {
-	const string Left = "04_Game/QuizLeftController";
-	static readonly string[] Press = { "ButtonLeft", "ButtonCenter", "ButtonRight" };
-
 	/// <summary>From the menu into a classic game, past the tutorial and the countdown.</summary>
 	static GameRun PlayClassic(GameRun run)
 	{
@@ -20,8 +17,7 @@ public class AroundGamesTests
 	/// <summary>Taps the left button that shows (or, wrong, does not show) the answer.</summary>
 	static void AnswerLeft(GameRun run, bool right)
 	{
-		int answer = run.ClassicSumButton();
-		run.Do("tap " + Left + " " + Press[right ? answer : (answer + 1) % 3]);
+		run.Do(run.ClassicSumTap(right));
 		// The result opens on the last tap; the test looks at it before the next frame.
 		if (!run.Shown("SceneResult")) run.Do("wait 0.1");
 	}

@@ -81,13 +81,6 @@ public class ClockReasoningTrainingTests
 		return ToModeSelect().Do("tap SceneModeSelect Button_Resoning", "wait 3.5", "tap 13_ResoningGame Button_Tutorial", "wait 3.02");
 	}
 
-	/// <summary>The classic game's left sum: the button that shows the answer, or one that does not.</summary>
-	static string ClassicLeftButton(GameRun run, bool right)
-	{
-		int answer = run.ClassicSumButton();
-		return "tap 04_Game/QuizLeftController " + new[] { "ButtonLeft", "ButtonCenter", "ButtonRight" }[right ? answer : (answer + 1) % 3];
-	}
-
 	/// <summary>One training game to its 20 s end: classic one sum wrong, one right; memory its first board. Returns the score shown.</summary>
 	static (string game, string score) PlayTrainingGame(GameRun run, bool play = true)
 	{
@@ -96,7 +89,7 @@ public class ClockReasoningTrainingTests
 		if (game != "07_MemoryGame") run.Do("tap " + game + " Button_Tutorial", "wait 3.2");
 		if (game == "04_Game" && play)
 		{
-			run.Do(ClassicLeftButton(run, false)).Do(ClassicLeftButton(run, true), "wait 0.1");
+			run.Do(run.ClassicSumTap(false)).Do(run.ClassicSumTap(true), "wait 0.1");
 			Assert.Equal("game_Heart_Num_5", run.Get<UISprite>("04_Game/heartController/heartNum").spriteName);
 		}
 		if (game == "07_MemoryGame" && play)

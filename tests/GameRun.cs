@@ -60,4 +60,11 @@ public sealed class GameRun
 		string answer = (sign.EndsWith("Plus") ? a + b : sign.EndsWith("Minus") ? a - b : a * b).ToString();
 		return Enumerable.Range(0, 3).First(i => Text(quiz + "Button_" + i + "/_numberLabel") == answer);
 	}
+
+	/// <summary>The tap on the classic game's left button that shows the sum's answer, or (wrong) on one that does not.</summary>
+	public string ClassicSumTap(bool right)
+	{
+		int answer = ClassicSumButton();
+		return "tap 04_Game/QuizLeftController " + new[] { "ButtonLeft", "ButtonCenter", "ButtonRight" }[right ? answer : (answer + 1) % 3];
+	}
 }

@@ -6,9 +6,6 @@ using Xunit;
 /// <summary>Jobs 21-25 and 27: Play Games sign-in, achievements and leaderboards, quick match, skin shop, Brivevex, the PGMan sample.</summary>
 public class ServiceTests
 {
-	const string Left = "04_Game/QuizLeftController";
-	static readonly string[] Press = { "ButtonLeft", "ButtonCenter", "ButtonRight" };
-
 	static bool SignedInShown(GameRun run)
 	{
 		Assert.NotEqual(run.Shown("SceneMenu/SignIn"), run.Shown("SceneMenu/SignOut"));
@@ -24,13 +21,7 @@ public class ServiceTests
 	static GameRun ClassicRound(GameRun run, int score)
 	{
 		for (int n = 0; !run.Shown("SceneResult"); n++)
-		{
-			int a = int.Parse(run.Text(Left + "/LeftNumberLabel")), b = int.Parse(run.Text(Left + "/RightNumberLabel"));
-			string sign = run.Get<UISprite>(Left + "/CalIcon").spriteName;
-			string answer = (sign == "game_QuizCal_Plus" ? a + b : sign == "game_QuizCal_Minus" ? a - b : a * b).ToString();
-			int i = Enumerable.Range(0, 3).First(k => (run.Text(Left + "/Button_" + k + "/_numberLabel") == answer) == (n < score));
-			run.Do("tap " + Left + " " + Press[i], "wait 0.04");
-		}
+			run.Do(run.ClassicSumTap(n < score), "wait 0.04");
 		return run.Do("wait 0.5");
 	}
 
