@@ -45,7 +45,7 @@ public class ClockGameManager : MonoBehaviour
     public UILabel _timeLabel;          // 타이머
 
     public UILabel[] _clockTimeView = new UILabel[4];       // 시계 답
-    private byte[] _timeView = new byte[12];                // 시간 번호
+    private byte[] _timeView = { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 };    // 시간 번호
     public GameObject[] _clockNum = new GameObject[12];        // 시간 번호
     public UISprite[] _buttonHour = new UISprite[12];       // 시 버튼
     public UISprite[] _buttonMin = new UISprite[12];        // 분 버튼

@@ -453,7 +453,11 @@ public class MainGameManager : MonoBehaviour
             }
             else
             {
-                if (DateTime.Now.Day == GlobalData.Instance._dataManger.getData("_nowDay") + 1)
+                if (DateTime.Now.Day == GlobalData.Instance._dataManger.getData("_nowDay") && DateTime.Now.Month == GlobalData.Instance._dataManger.getData("_nowMonth"))
+                {
+                    // 같은 날 다시 시작: 출석 일수 유지
+                }
+                else if (DateTime.Now.Day == GlobalData.Instance._dataManger.getData("_nowDay") + 1 && DateTime.Now.Month == GlobalData.Instance._dataManger.getData("_nowMonth"))
                 {
                     GlobalData.Instance._dataManger.setData("_attendance", GlobalData.Instance._dataManger.getData("_attendance") + 1);
                     GlobalData.Instance._dataManger.setData("_nowDay", DateTime.Now.Day);
@@ -463,7 +467,8 @@ public class MainGameManager : MonoBehaviour
                 {
                     if(DateTime.Now.Day == 1)
                     {
-                        if (DateTime.Now.Month == GlobalData.Instance._dataManger.getData("_nowMonth") + 1)
+                        // 지난달 마지막 날 다음이면 연속 (12월 다음은 1월)
+                        if (DateTime.Now.Month == GlobalData.Instance._dataManger.getData("_nowMonth") % 12 + 1 && DateTime.Now.AddDays(-1).Day == GlobalData.Instance._dataManger.getData("_nowDay"))
                         {
                             GlobalData.Instance._dataManger.setData("_attendance", GlobalData.Instance._dataManger.getData("_attendance") + 1);
                             GlobalData.Instance._dataManger.setData("_nowDay", DateTime.Now.Day);

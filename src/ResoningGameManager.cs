@@ -301,8 +301,8 @@ public class ResoningGameManager : MonoBehaviour {
 		_scoreLabel.text = "" + _gameScore;
 		
 		_countState = true;
-		// The per-quiz stats hold up to 100 quizzes, indexed by quizCount.
-		for(int index=0; index<100; index++)
+		// The per-quiz stats hold 100 quizzes to start with, indexed by quizCount.
+		for(int index=0; index<quizResult.Length; index++)
 		{
 			quizTime[index] = 0;
 			quizResult[index] = 0;
@@ -435,6 +435,13 @@ public class ResoningGameManager : MonoBehaviour {
 				GameObject.Find("SoundController").GetComponent<SoundManager>().SoundEffectPlay();
 				_touchState = false;
 				quizCount++;
+				// Quick answers keep the clock full, so a round may pass 100 quizzes. The stats then grow
+				// by another 100.
+				if(quizCount == quizResult.Length)
+				{
+					System.Array.Resize(ref quizResult, quizCount + 100);
+					System.Array.Resize(ref quizTime, quizCount + 100);
+				}
 				comboCount++;
 				// Runs after both counters are incremented. The first correct answer scores 1 + 1
 				// = 2 and a second in a row scores 2 + 2 = 4. After a miss resets the combo, the
@@ -569,7 +576,7 @@ public class ResoningGameManager : MonoBehaviour {
 		float tempQuizCount = 0;
 		// Sums attempts until the first quiz with none. Accuracy is correct answers over attempts,
 		// so 10 correct with 4 misses gives 10 / 14 ≈ 0.71. With no attempts it returns 0.
-		for(int i=0; i<100; i++)
+		for(int i=0; i<quizResult.Length; i++)
 		{
 			if(quizResult[i] == 0)
 				break;
@@ -592,7 +599,7 @@ public class ResoningGameManager : MonoBehaviour {
 		// Adds the answer times of the quizzes answered so far and stops at the first empty slot.
 		// The mean over correct answers follows, so 2.0, 1.5 and 2.5 s give 2.0 s. With no answers
 		// it returns 0.
-		for(int index=0; index<100; index++)
+		for(int index=0; index<quizTime.Length; index++)
 		{
 			if(quizTime[index] == 0)
 				break;

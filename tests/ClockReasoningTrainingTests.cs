@@ -149,6 +149,17 @@ public class ClockReasoningTrainingTests
 		Assert.Equal(best, run.Text("SceneClockResult/_bestTime"));
 	}
 
+	[Fact]
+	public void ClockOnABoughtSkinHidesNumbersAsTheLevelRises()
+	{
+		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_SkinShop", "wait 0.5", "tap SkinShop Button_SeaSkin");
+		PGManUnity_Android.PayNextPurchase();
+		run.Do("tap SkinShop Button_Buy", "wait 0.5", "tap SkinShop Button_ShopClose", "wait 0.5", "tap SceneMenu Button_Play", "wait 1",
+			"tap SceneModeSelect Button_Clock", "wait 3.5", "tap 12_ClockGame Button_Tutorial", "wait 3.1");
+		AnswerClock(run, true);
+		Assert.Equal(9, Enumerable.Range(0, 12).Count(i => run.Shown("12_ClockGame/_clockNum[" + i + "]")));
+	}
+
 	// ---- job 15: reasoning ----
 
 	[Fact]
@@ -173,6 +184,16 @@ public class ClockReasoningTrainingTests
 		Assert.Equal("6", run.Text("SceneResoningResult/_bestScore"));
 		Assert.Equal("100%", run.Text("SceneResoningResult/_quizResult"));
 		Assert.InRange(Parse(run.Text("SceneResoningResult/_quizTime").TrimEnd('s')), 1f, 1.2f);
+	}
+
+	[Fact]
+	public void ReasoningQuickAnswersKeepTheClockFullAndCountPastAHundred()
+	{
+		var run = StartReasoning();
+		for (int i = 0; i < 101; i++) AnswerReasoning(run, true, 0.02f);
+		Assert.Equal((101 * 102).ToString(), run.Text("13_ResoningGame/_scoreLabel"));
+		run.Do("wait 63");
+		Assert.Equal("100%", run.Text("SceneResoningResult/_quizResult"));
 	}
 
 	[Fact]

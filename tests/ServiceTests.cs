@@ -87,8 +87,8 @@ public class ServiceTests
 		Assert.Equal(1, Saved("_attendance"));
 		Assert.Equal(DateTime.Now.Day, Saved("_nowDay"));
 
-		// The next day counts up; a gap starts again at 1.
-		foreach (var (last, days) in new[] { (DateTime.Now.AddDays(-1), 2), (DateTime.Now.AddDays(DateTime.Now.Day == 1 ? -40 : -2), 1) })
+		// The next day counts up, the same day again keeps the count; a gap, or the next day a month on, starts again at 1.
+		foreach (var (last, days) in new[] { (DateTime.Now.AddDays(-1), 2), (DateTime.Now, 2), (DateTime.Now.AddDays(-1).AddMonths(-1), 1), (DateTime.Now.AddDays(DateTime.Now.Day == 1 ? -40 : -2), 1) })
 		{
 			GlobalData.Instance._dataManger.setData("_nowDay", last.Day);
 			GlobalData.Instance._dataManger.setData("_nowMonth", last.Month);
