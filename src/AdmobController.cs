@@ -87,7 +87,10 @@ public class AdmobController : MonoBehaviour
 	private void RequestInterstitial()
 	{
 		string _interstitialID = "YOUR_INTERSTITIAL_AD_UNIT_ID";
-		// Creates a new ad object each call, with handlers attached to that instance.
+		// Creates a new ad object each call, with handlers attached to that instance. The previous
+		// one is destroyed first.
+		if (interstitial != null)
+			interstitial.Destroy();
 		interstitial = new InterstitialAd(_interstitialID);
 		
 		interstitial.AdLoaded += HandleInterstitialLoaded;

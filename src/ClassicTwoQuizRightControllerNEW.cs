@@ -97,7 +97,7 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
                 }
                 else
                 {
-                    Problem[i, 0] = Utils.getRandomInt(4, 6);
+                    Problem[i, 0] = Utils.getRandomInt(Problem[i - 1, 0], 6);
                 }
             }
             else

@@ -300,9 +300,9 @@ public class ClockGameManager : MonoBehaviour
         // 문제 만들기.
         for (byte i = 0; i < 12; i++)
         {
-            // Partial Fisher–Yates shuffle of the number order. The modulo keeps num between i and
-            // 11, so every entry already in place can only swap with one still ahead of it.
-            num = (byte)(i + Utils.getRandomInt(0, 12) % (12 - i));
+            // Fisher–Yates shuffle of the number order. num is drawn evenly between i and 11, so
+            // every entry already in place can only swap with one still ahead of it.
+            num = (byte)(i + Utils.getRandomInt(0, 12 - i));
             temp = _timeView[i];
             _timeView[i] = _timeView[num];
             _timeView[num] = temp;
@@ -562,9 +562,10 @@ public class ClockGameManager : MonoBehaviour
             _quizResultSprite[_quizCount].spriteName = "12_Time_Result_Fail"; // 결과판정
 
             // Counts wrong answers in this game. Difficulty drops only when the count reaches
-            // exactly 2, so at most once per game. _quizCombo resets on every miss.
+            // exactly 2, so at most once per game, and never below level 0. _quizCombo resets on
+            // every miss.
             _maxCombo++;
-            if (_maxCombo == 2) // 틀렸으면 난이도 하락
+            if (_maxCombo == 2 && _quizAnswer > 0) // 틀렸으면 난이도 하락
             {
                 _quizAnswer--;
             }

@@ -75,9 +75,9 @@ public class ColorGameLeftManager : MonoBehaviour
 		
 		for(int i = 0; i < _quizRandomMax; i++)
 		{
-			// Swaps slot i with a slot in [i, max). With max 4 at i=3, the modulo gives 0, so the
-			// last slot swaps with itself.
-			_indexChange = i + Utils.getRandomInt(0, _quizRandomMax) % (_quizRandomMax - i);
+			// Swaps slot i with a slot drawn evenly from [i, max). With max 4 at i=3 the range holds
+			// only 3, so the last slot swaps with itself.
+			_indexChange = i + Utils.getRandomInt(0, _quizRandomMax - i);
 			_tempIndexChange = tempIndex[i];
 			tempIndex[i] = tempIndex[_indexChange];
 			tempIndex[_indexChange] = _tempIndexChange;

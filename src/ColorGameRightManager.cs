@@ -74,8 +74,8 @@ public class ColorGameRightManager : MonoBehaviour
 		
 		for(int i = 0; i < _quizRandomMax; i++)
 		{
-			// Swaps slot i with a random slot in [i, max). At the last index the modulo is 0.
-			_indexChange = i + Utils.getRandomInt(0, _quizRandomMax) % (_quizRandomMax - i);
+			// Swaps slot i with a slot drawn evenly from [i, max). The last slot swaps with itself.
+			_indexChange = i + Utils.getRandomInt(0, _quizRandomMax - i);
 			_tempIndexChange = tempIndex[i];
 			tempIndex[i] = tempIndex[_indexChange];
 			tempIndex[_indexChange] = _tempIndexChange;

@@ -98,10 +98,9 @@ public class DailyTrainingSceneManager : MonoBehaviour
 		int _temp;
 
 		for(int i=0; i<3; i++){
-			// Picks the swap partner from positions i to 2, so it always stays in range. Taking
-			// the random value modulo (3 - i) biases the order: at i = 1, values 0 and 2 both give
-			// offset 0.
-			_random = i+Utils.getRandomInt(0,3)%(3-i);
+			// Picks the swap partner evenly from positions i to 2, so it always stays in range and
+			// every order is equally likely.
+			_random = i+Utils.getRandomInt(0,3-i);
 			_temp=_gameMode[i];
 			_gameMode[i]=_gameMode[_random];
 			_gameMode[_random] = _temp;

@@ -36,8 +36,8 @@ public class ModeSelectManager : MonoBehaviour
 	
 	void Update ()
 	{
-		// There is no popup guard here. Every back press replays the closing punch and the menu
-		// state change.
+		// Button_Cancle takes a back press only while touch is on, so the closing punch and the
+		// menu state change run once.
 		if(Application.platform == RuntimePlatform.Android)
 		{
 			if(Input.GetKeyDown(KeyCode.Escape))
@@ -306,8 +306,12 @@ public class ModeSelectManager : MonoBehaviour
 	/// </summary>
 	public void Button_Cancle() 
 	{ 
-		// The menu is switched before the punch. This screen stays active until PopupDestroy runs
-		// on completion.
+		if(_touchState==false){
+			return;
+		}
+		// Taps stay off during the closing punch. The menu is switched before the punch. This
+		// screen stays active until PopupDestroy runs on completion.
+		_touchState = false;
 		GameObject.Find("GameManager").GetComponent<MainGameManager>().MenuSceneStateChange();
 		GameObject.Find("SoundController").GetComponent<SoundManager>().SoundButtonPlay();
 		

@@ -516,9 +516,9 @@ public class PairGameSceneManager : MonoBehaviour
         // 카드 쌍을 섞는다.
         for (int i = 0; i < MAXCOUNT; i++)
         {
-            // The modulo keeps j between i and MAXCOUNT - 1, so each swap draws only from the part
+            // j is drawn evenly between i and MAXCOUNT - 1, so each swap draws only from the part
             // not yet fixed.
-            int j = i + (Utils.getRandomInt(0, MAXCOUNT) % (MAXCOUNT - i));
+            int j = i + Utils.getRandomInt(0, MAXCOUNT - i);
             int temp = suffleArray[i];
             suffleArray[i] = suffleArray[j];
             suffleArray[j] = temp;

@@ -17,10 +17,11 @@ public class PauseSceneManager : MonoBehaviour
 	
 	void Update ()
 	{
-		// There is no guard here. A back press during the slide-out restarts the same move.
+		// A back press resumes only while no slide-out has begun, so it cannot replace the
+		// restart or menu callback.
 		if(Application.platform == RuntimePlatform.Android)
 		{
-			if(Input.GetKeyDown(KeyCode.Escape))
+			if(Input.GetKeyDown(KeyCode.Escape) && (string)_iTweenMove["oncomplete"] == "")
 			{
 				PauseSceneDestroy();
 			}

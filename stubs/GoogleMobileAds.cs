@@ -37,10 +37,10 @@ namespace GoogleMobileAds.Api
 	/// <summary>What a banner and an interstitial share: the events and loading.</summary>
 	public abstract class AdBase
 	{
-#pragma warning disable 0067 // AdClosing, AdFailedToLoad, AdLeftApplication need a person or a network, neither is here
+#pragma warning disable 0067, 0414 // AdClosing, AdFailedToLoad, AdLeftApplication need a person or a network, neither is here
 		public event EventHandler<EventArgs> AdLoaded, AdOpened, AdClosing, AdClosed, AdLeftApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
-#pragma warning restore 0067
+#pragma warning restore 0067, 0414
 
 		public readonly string AdUnitId;
 		public bool Loaded { get; protected set; }
@@ -53,6 +53,14 @@ namespace GoogleMobileAds.Api
 				Loaded = true;
 				if (AdLoaded != null) AdLoaded(this, EventArgs.Empty);
 			});
+		}
+
+		/// <summary>Releases the ad: it is no longer loaded and raises no more events.</summary>
+		public void Destroy()
+		{
+			Loaded = false;
+			AdLoaded = AdOpened = AdClosing = AdClosed = AdLeftApplication = null;
+			AdFailedToLoad = null;
 		}
 
 		protected void RaiseOpened() { if (AdOpened != null) AdOpened(this, EventArgs.Empty); }
