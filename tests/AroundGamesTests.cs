@@ -154,9 +154,7 @@ public class AroundGamesTests
 	[Fact]
 	public void NoAdsOnceASkinIsOwned()
 	{
-		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_SkinShop", "wait 0.5", "tap SkinShop Button_FreeSkin", "wait 0.5");
-		PGManUnity_Android.PayNextPurchase();
-		run.Do("tap SkinShop Button_Buy", "wait 0.5", "tap SkinShop Button_ShopClose", "wait 0.5");
+		var run = new GameRun().ToMenu().BuySkin("Button_FreeSkin");
 		Assert.True(run.Shown("SceneMenu"));
 
 		ToResult(PlayClassic(run), 0);

@@ -152,9 +152,7 @@ public class ClockReasoningTrainingTests
 	[Fact]
 	public void ClockOnABoughtSkinHidesNumbersAsTheLevelRises()
 	{
-		var run = new GameRun().ToMenu().Do("tap SceneMenu Button_SkinShop", "wait 0.5", "tap SkinShop Button_SeaSkin");
-		PGManUnity_Android.PayNextPurchase();
-		run.Do("tap SkinShop Button_Buy", "wait 0.5", "tap SkinShop Button_ShopClose", "wait 0.5", "tap SceneMenu Button_Play", "wait 1",
+		var run = new GameRun().ToMenu().BuySkin("Button_SeaSkin").Do("tap SceneMenu Button_Play", "wait 1",
 			"tap SceneModeSelect Button_Clock", "wait 3.5", "tap 12_ClockGame Button_Tutorial", "wait 3.1");
 		AnswerClock(run, true);
 		Assert.Equal(9, Enumerable.Range(0, 12).Count(i => run.Shown("12_ClockGame/_clockNum[" + i + "]")));

@@ -46,6 +46,14 @@ public sealed class GameRun
 	/// <summary>Waits through the info and logo screens to the menu.</summary>
 	public GameRun ToMenu() { return Do("wait 4.6"); }
 
+	/// <summary>From the menu: the shop, the skin's button, a purchase the test pays, Buy, and back to the menu.</summary>
+	public GameRun BuySkin(string button)
+	{
+		Do("tap SceneMenu Button_SkinShop", "wait 0.5", "tap SkinShop " + button, "wait 0.5");
+		PGManUnity_Android.PayNextPurchase();
+		return Do("tap SkinShop Button_Buy", "wait 0.5", "tap SkinShop Button_ShopClose", "wait 0.5");
+	}
+
 	public GameObject this[string address] { get { return Program.Find(address); } }
 	public T Get<T>(string address) { return this[address].GetComponent<T>(); }
 	public string Text(string address) { return Get<UILabel>(address).text; }
