@@ -43,9 +43,9 @@ public class ClassicTwoNewrightManager : MonoBehaviour
 	public void QuizGenerator()
 	{
 		int k = 0;
-		int p = 0;
-		int a = 0;
-		int b = 0;
+		int randomIndex = 0;
+		int dotCount = 0;
+		int temp = 0;
 		
 		// Two correct answers add a row, up to 6 rows; each row holds 4 dots, so at most 24 dots
 		// fill the sprite array.
@@ -64,38 +64,38 @@ public class ClassicTwoNewrightManager : MonoBehaviour
 			_colorDotObject[k].gameObject.SetActive(false);
 		}
 		
-		a = 4 * _maxLine;
+		dotCount = 4 * _maxLine;
 		
-		for(k=0; k<a; k++)
+		for(k=0; k<dotCount; k++)
 		{
 			// Each colour fills exactly _maxLine slots. With 3 rows that is 12 slots, 3 of each
 			// colour.
 			_sortArray[k] = k / _maxLine;
 		}
 		
-		for(k=0; k<a; k++)
+		for(k=0; k<dotCount; k++)
 		{
-			p = Utils.getRandomInt(0, a);
+			randomIndex = Utils.getRandomInt(0, dotCount);
 			
-			b = _sortArray[k];
-			_sortArray[k] = _sortArray[p];
-			_sortArray[p] = b;
+			temp = _sortArray[k];
+			_sortArray[k] = _sortArray[randomIndex];
+			_sortArray[randomIndex] = temp;
 		}
 		
 		// Turning one other-coloured dot into the answer colour leaves it one ahead of every other
 		// colour, and removes a dot from exactly one colour.
 		while(true)
 		{
-			p = Utils.getRandomInt(0, a);
+			randomIndex = Utils.getRandomInt(0, dotCount);
 			
-			if(_sortArray[p] != _answerColor)
+			if(_sortArray[randomIndex] != _answerColor)
 			{
-				_sortArray[p] = _answerColor;
+				_sortArray[randomIndex] = _answerColor;
 				break;
 			}	
 		}
 		
-		for(k=0; k<a; k++)
+		for(k=0; k<dotCount; k++)
 		{
 			_colorDotObject[k].gameObject.SetActive(true);
 			

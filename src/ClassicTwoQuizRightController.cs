@@ -21,7 +21,7 @@ public class ClassicTwoQuizRightController : MonoBehaviour
 	private int[] arrayRandom = new int[2];
 	private int[] arrayColor = new int[9];
 
-	private string[] number_Name = new string[]
+	private string[] color_Name = new string[]
 	{
 		"game_Color_0", "game_Color_1", "game_Color_2", "game_Color_3", "game_Color_4", "game_Color_5", "game_Color_6", "game_Color_7", "game_Color_8", "game_Color_9", "game_Color_10", "game_Color_11"
 	};
@@ -56,7 +56,7 @@ public class ClassicTwoQuizRightController : MonoBehaviour
 		{
 			arrayColor[i] = arrayRandom[Utils.getRandomInt(0, 2)];
 			
-			_color_Sprite[i].spriteName = number_Name[arrayColor[i]];
+			_color_Sprite[i].spriteName = color_Name[arrayColor[i]];
 		}
 	}
 

@@ -68,28 +68,28 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
     public void QuizGenerator()
     {
 
-        int epoch;
+        int barCount;
 
         // Bar count grows with correct answers: 3 bars for counts 0-6, 4 for 7-12, 5 from 13 on;
         // wrong answers do not advance it.
         if (this._quizCount < 7)
         {
-            epoch = 3;
+            barCount = 3;
         }
         else if (this._quizCount < 13)
         {
-            epoch = 4;
+            barCount = 4;
         }
         else
         {
-            epoch = 5;
+            barCount = 5;
         }
 
-        for (int i = 0; i < epoch; i++)
+        for (int i = 0; i < barCount; i++)
         {
             // The top bar gets a width no wider than the bar below it; with the bar below at width
-            // 2, the range is 3..5. This needs i >= 1, which holds because epoch is at least 3.
-            if (i + 1 == epoch)
+            // 2, the range is 3..5. This needs i >= 1, which holds because barCount is at least 3.
+            if (i + 1 == barCount)
             {
                 if (Problem[i - 1, 0] < 4)
                 {
@@ -112,7 +112,7 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            if (i < epoch)
+            if (i < barCount)
             {
                 _sideView[i].gameObject.SetActive(true);
                 // Widths convert to 1-based indices here, so a value outside 1..5 would throw
@@ -127,14 +127,14 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
 
         }
 
-        bool colorflag = true;
+        bool regenerate = true;
 
         // Regenerates the candidates until each one differs from the problem in colour at every
         // bar position, so no decoy shares a bar colour at the same height.
-        while (colorflag)
+        while (regenerate)
         {
 
-            for (int i = 0; i < epoch; i++)
+            for (int i = 0; i < barCount; i++)
             {
                 LeftAnswer[i, 0] = Utils.getRandomInt(1, 6);
                 LeftAnswer[i, 1] = Utils.getRandomInt(1, 12);
@@ -145,14 +145,14 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
             }
             // Every candidate copies the problem's top-bar width, so the width at the top cannot
             // tell the answer apart.
-            LeftAnswer[epoch - 1, 0] = Problem[epoch - 1, 0];
-            CenterAnswer[epoch - 1, 0] = Problem[epoch - 1, 0];
-            RightAnswer[epoch - 1, 0] = Problem[epoch - 1, 0];
+            LeftAnswer[barCount - 1, 0] = Problem[barCount - 1, 0];
+            CenterAnswer[barCount - 1, 0] = Problem[barCount - 1, 0];
+            RightAnswer[barCount - 1, 0] = Problem[barCount - 1, 0];
 
 
             bool[] colorCheck = { true, true, true };
 
-            if (epoch == 3)
+            if (barCount == 3)
             {
                 if (LeftAnswer[0, 1] != Problem[0, 1] && LeftAnswer[1, 1] != Problem[1, 1] && LeftAnswer[2, 1] != Problem[2, 1])
                 {
@@ -167,7 +167,7 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
                     colorCheck[2] = false;
                 }
             }
-            else if (epoch == 4)
+            else if (barCount == 4)
             {
                 if (LeftAnswer[0, 1] != Problem[0, 1] && LeftAnswer[1, 1] != Problem[1, 1] && LeftAnswer[2, 1] != Problem[2, 1] && LeftAnswer[3, 1] != Problem[3, 1])
                 {
@@ -182,7 +182,7 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
                     colorCheck[2] = false;
                 }
             }
-            else if (epoch == 5)
+            else if (barCount == 5)
             {
                 if (LeftAnswer[0, 1] != Problem[0, 1] && LeftAnswer[1, 1] != Problem[1, 1] && LeftAnswer[2, 1] != Problem[2, 1] && LeftAnswer[3, 1] != Problem[3, 1] && LeftAnswer[4, 1] != Problem[4, 1])
                 {
@@ -202,12 +202,12 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
             Debug.Log("colorCheck[0] = " + colorCheck[0] + "  colorCheck[1] = " + colorCheck[1] + "  colorCheck[2] = " + colorCheck[2]);
             // Exits only when all three candidates fail the match test; the number of retries has
             // no upper bound.
-            if (!colorCheck[0] && !colorCheck[1] && !colorCheck[2]) colorflag = false;
+            if (!colorCheck[0] && !colorCheck[1] && !colorCheck[2]) regenerate = false;
 
         }
 
         // Picks the answer slot 0..2 (left, centre, right) after the loop, overwriting one decoy
-        // with the full problem, including rows beyond epoch.
+        // with the full problem, including rows beyond barCount.
         _answerIndex = Utils.getRandomInt(0, 3);
 
         if (_answerIndex == 0)
@@ -237,7 +237,7 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
 
         for (int i = 0; i < 5; i++)
         {
-            if (i < epoch)
+            if (i < barCount)
             {
                 _buttonLeft[i].gameObject.SetActive(true);
                 // Candidate buttons show width through a sprite name rather than through a pixel

@@ -22,9 +22,9 @@ public class ClockGameManager : MonoBehaviour
     // 게임 정보
     private float _gameTime;        // 게임 시간
     private byte _quizCount;        // 문제 수 
-    private byte _quizAnswer;       // 난이도
+    private byte _quizLevel;        // 난이도
     private byte _quizCombo;        // 콤보 수
-    private byte _maxCombo;         // 최대 콤보 수
+    private byte _wrongCount;       // 틀린 수
 
     // 퀴즈
     private byte[] _quizResult = new byte[10];     // 퀴즈 결과판정
@@ -206,9 +206,9 @@ public class ClockGameManager : MonoBehaviour
         }
         _gameTime = 0f;
         _quizCount = 0;
-        _quizAnswer = 0;
+        _quizLevel = 0;
         _quizCombo = 0;
-        _maxCombo = 0;
+        _wrongCount = 0;
 
         // 시계 만들기
         QuizGenerator();
@@ -216,7 +216,7 @@ public class ClockGameManager : MonoBehaviour
 
     void QuizGenerator()
     {
-        byte num, temp;
+        byte swapIndex, temp;
         byte numberLimit = 12;
 
         _fail_H.gameObject.SetActive(false);
@@ -236,7 +236,7 @@ public class ClockGameManager : MonoBehaviour
         clockZ = 0;
 
         // 만들어질 문제의 번호 선정 
-        switch (_quizAnswer)
+        switch (_quizLevel)
         {
             case 0: numberLimit = 12; break;
             case 1: numberLimit = 9; break;
@@ -300,12 +300,12 @@ public class ClockGameManager : MonoBehaviour
         // 문제 만들기.
         for (byte i = 0; i < 12; i++)
         {
-            // Fisher–Yates shuffle of the number order. num is drawn evenly between i and 11, so
+            // Fisher–Yates shuffle of the number order. swapIndex is drawn evenly between i and 11, so
             // every entry already in place can only swap with one still ahead of it.
-            num = (byte)(i + Utils.getRandomInt(0, 12 - i));
+            swapIndex = (byte)(i + Utils.getRandomInt(0, 12 - i));
             temp = _timeView[i];
-            _timeView[i] = _timeView[num];
-            _timeView[num] = temp;
+            _timeView[i] = _timeView[swapIndex];
+            _timeView[swapIndex] = temp;
         }
 
         // 문제 표시
@@ -551,7 +551,7 @@ public class ClockGameManager : MonoBehaviour
             _quizResultSprite[_quizCount].spriteName = "12_Time_Result_Ok"; // 결과판정
 
             // Difficulty rises on every right answer.
-            _quizAnswer++;      // 답이 맞았을 경우만 난이도 상승
+            _quizLevel++;      // 답이 맞았을 경우만 난이도 상승
             _quizCombo++;
         }
         else
@@ -564,10 +564,10 @@ public class ClockGameManager : MonoBehaviour
             // Counts wrong answers in this game. Difficulty drops only when the count reaches
             // exactly 2, so at most once per game, and never below level 0. _quizCombo resets on
             // every miss.
-            _maxCombo++;
-            if (_maxCombo == 2 && _quizAnswer > 0) // 틀렸으면 난이도 하락
+            _wrongCount++;
+            if (_wrongCount == 2 && _quizLevel > 0) // 틀렸으면 난이도 하락
             {
-                _quizAnswer--;
+                _quizLevel--;
             }
             _quizCombo = 0;
         }

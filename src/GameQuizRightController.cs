@@ -29,7 +29,7 @@ public class GameQuizRightController : MonoBehaviour
 
     int temp;
 
-    int _minNum, _maxNum;
+    int _firstDecoy, _secondDecoy;
 
     int _quizCount = 0;
 
@@ -113,15 +113,15 @@ public class GameQuizRightController : MonoBehaviour
         // never show the same value twice.
         while (true)
         {
-            _minNum = Utils.getRandomInt(0, 12);
-            if (colorCode[leftColor, rightColor] != _minNum)
+            _firstDecoy = Utils.getRandomInt(0, 12);
+            if (colorCode[leftColor, rightColor] != _firstDecoy)
                 break;
         }
 
         while (true)
         {
-            _maxNum = Utils.getRandomInt(0, 12);
-            if (colorCode[leftColor, rightColor] != _maxNum && _minNum != _maxNum)
+            _secondDecoy = Utils.getRandomInt(0, 12);
+            if (colorCode[leftColor, rightColor] != _secondDecoy && _firstDecoy != _secondDecoy)
                 break;
         }
 
@@ -130,19 +130,19 @@ public class GameQuizRightController : MonoBehaviour
         if (answerIndex == 0)
         {
             Button_0.init(colorCode[leftColor, rightColor]);
-            Button_1.init(_minNum);
-            Button_2.init(_maxNum);
+            Button_1.init(_firstDecoy);
+            Button_2.init(_secondDecoy);
         }
         else if (answerIndex == 1)
         {
-            Button_0.init(_minNum);
+            Button_0.init(_firstDecoy);
             Button_1.init(colorCode[leftColor, rightColor]);
-            Button_2.init(_maxNum);
+            Button_2.init(_secondDecoy);
         }
         else
         {
-            Button_0.init(_maxNum);
-            Button_1.init(_minNum);
+            Button_0.init(_secondDecoy);
+            Button_1.init(_firstDecoy);
             Button_2.init(colorCode[leftColor, rightColor]);
         }
     }

@@ -56,9 +56,9 @@ public class MainGameManager : MonoBehaviour
     public static int _timeTick = 4;            //시간 연장 횟수
     public PauseSceneManager _pauseScene;
     
-    private void OnApplicationFocus(bool flag)
+    private void OnApplicationFocus(bool hasFocus)
     {
-        if (flag == false)
+        if (hasFocus == false)
         {
             Time.timeScale = 0.0f;
         }
@@ -579,9 +579,9 @@ public class MainGameManager : MonoBehaviour
                     {
                         if(success == true)
                         {
-                            PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_ALL_DAYS", 100.0f, (bool test) =>
+                            PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_ALL_DAYS", 100.0f, (bool allDaysSuccess) =>
                             {
-                                if(test == true)
+                                if(allDaysSuccess == true)
                                 {
                                     GlobalData.Instance._dataManger.setData("_attendance", 100);
                                 }

@@ -110,8 +110,7 @@ public class MemoryCardButtonController : MonoBehaviour {
 		// Marks the card as face up at 180 degrees before it is checked; it stays locked unless
 		// flipped back or reset.
 		_traonsform.transform.localEulerAngles = new Vector2(0,180);
-		bool _check = _memoryGameManager.getNextNumber(_index);
-		if(!_check){
+		if(!_memoryGameManager.getNextNumber(_index)){
 			// A wrong card stays face up for 0.5 s, then turns back in two 90 degree halves.
 			StartCoroutine("CardFrontFlipStart", 0.5f);
 		}

@@ -66,13 +66,13 @@ public class MenuSceneManager : MonoBehaviour
 		// These labels must match the strings in languageChange exactly, because that method maps
 		// them back by string compare. Any other index leaves the popup unchanged.
 		switch (MainGameManager._languages) {
-		case 0:
+		case (int)MainGameManager.Languages.Korean:
 			_popupLanguage.value = "한국어";
 			break;
-		case 1:
+		case (int)MainGameManager.Languages.English:
 			_popupLanguage.value = "English";
 			break;
-		case 2:
+		case (int)MainGameManager.Languages.Spanish:
 			_popupLanguage.value = "Español";
 			break;
 		default:
@@ -334,21 +334,21 @@ public class MenuSceneManager : MonoBehaviour
 	/// </summary>
 	public void languageChange()
 	{
-		string _tmp = _popupLanguage.value;
+		string _selectedLanguage = _popupLanguage.value;
 
 		// An unmatched string leaves _languages unchanged, but setLanguage and the flag update
 		// still run.
-		if(_tmp == "한국어")
+		if(_selectedLanguage == "한국어")
 		{
-			MainGameManager._languages = 0;
+			MainGameManager._languages = (int)MainGameManager.Languages.Korean;
 		}
-		else if(_tmp == "English")
+		else if(_selectedLanguage == "English")
 		{
-			MainGameManager._languages = 1;
+			MainGameManager._languages = (int)MainGameManager.Languages.English;
 		}
-		else if(_tmp == "Español")
+		else if(_selectedLanguage == "Español")
 		{
-			MainGameManager._languages = 2;
+			MainGameManager._languages = (int)MainGameManager.Languages.Spanish;
 		}
 		
 		_gameManager.setLanguage();
@@ -363,15 +363,15 @@ public class MenuSceneManager : MonoBehaviour
 	{
 		// Sprite names must exist in the atlas. An unknown index keeps the previous flag.
 		switch (MainGameManager._languages) {
-		case 0:
+		case (int)MainGameManager.Languages.Korean:
 			_flags.spriteName = "Flag-of-South-Korea";
 			_flagsButton.normalSprite = "Flag-of-South-Korea";
 			break;
-		case 1:
+		case (int)MainGameManager.Languages.English:
 			_flags.spriteName = "Flag-of-United-States";
 			_flagsButton.normalSprite = "Flag-of-United-States";
 			break;
-		case 2:
+		case (int)MainGameManager.Languages.Spanish:
 			_flags.spriteName = "Flag-of-Spain";
 			_flagsButton.normalSprite = "Flag-of-Spain";
 			break;

@@ -93,7 +93,7 @@ public class PairGameSceneManager : MonoBehaviour
     private int _timerChecker;
     private float[] _answerTime = new float[300];
     private float _answerTimeCheck;
-    private int _quizMax;
+    private int _matchCount;
 
     void Update()
     {
@@ -152,15 +152,15 @@ public class PairGameSceneManager : MonoBehaviour
         // current text.
         switch (MainGameManager._languages)
         {
-            case 0:
+            case (int)MainGameManager.Languages.Korean:
                 defaultLanguage = Language.Korean;
                 _touchLabel.GetComponent<UILabel>().text = "화면을 터치하면 게임이 시작됩니다.";
                 break;
-            case 1:
+            case (int)MainGameManager.Languages.English:
                 defaultLanguage = Language.English;
                 _touchLabel.GetComponent<UILabel>().text = "Touch the Screen to Start.";
                 break;
-            case 2:
+            case (int)MainGameManager.Languages.Spanish:
                 defaultLanguage = Language.Español;
                 _touchLabel.GetComponent<UILabel>().text = "Toca la pantalla para Iniciar";
                 break;
@@ -372,7 +372,7 @@ public class PairGameSceneManager : MonoBehaviour
 
         // Counts the pairs matched in this round. The round ends when it reaches MAXCOUNT / 2, for
         // example 3 pairs on the 6-card board.
-        _quizMax++;
+        _matchCount++;
         // _answerCount only grows for a pair found with no miss since the previous match. The next
         // match clears the miss count.
         if (_incorrectCount == 0)
@@ -389,7 +389,7 @@ public class PairGameSceneManager : MonoBehaviour
 
         // A pair that brings the combo to 3 is worth 4 points, or 13 if it clears the board (combo
         // + 10 instead of combo + 1).
-        if (_quizMax == MAXCOUNT / 2)
+        if (_matchCount == MAXCOUNT / 2)
         {
             _timerChecker++;
             _answerTimeCheck = 0;
@@ -456,7 +456,7 @@ public class PairGameSceneManager : MonoBehaviour
         _fourthTouch = false;
         _fifthTouch = false;
         _sixthTouch = false;
-        _quizMax = 0;
+        _matchCount = 0;
         openCount = 0;
         
         _answerCount = 0;

@@ -214,7 +214,7 @@ public class ResoningGameManager : MonoBehaviour {
 				_gameTime -= Time.deltaTime;
 				// Reduces to _gameTime / MAXTIME. For example, 45 s left out of 60 fills 0.75 of
 				// the gauge.
-				_gageTime.fillAmount = (float)(MAXTIME - (MAXTIME - _gameTime)) / MAXTIME;	
+				_gageTime.fillAmount = (MAXTIME - (MAXTIME - _gameTime)) / MAXTIME;	
 				// This time runs only while the game clock runs. AnswerCheck resets it on each
 				// correct answer.
 				tempGameAnswerTime += Time.deltaTime;
@@ -315,7 +315,7 @@ public class ResoningGameManager : MonoBehaviour {
 
 	private void QuizSetting()
 	{
-		bool _tempIndex;
+		bool answerOnBoard;
 		// The answer can be any of the 130 sprites, not only those shown. The block below makes
 		// sure it ends up on the board.
 		_answerIndex = Utils.getRandomInt(0, 130);
@@ -336,19 +336,19 @@ public class ResoningGameManager : MonoBehaviour {
 			tempSuffle[randomIndex] = tempindex;
 		}
 		
-		_tempIndex = false;
+		answerOnBoard = false;
 		for(int index=0; index<27; index++)
 		{	
 			if(tempSuffle[index] == _answerIndex)	
 			{
-				_tempIndex = true;
+				answerOnBoard = true;
 				
 			}
 		}
 		
 		// If the answer is not among the 27 shown tiles, it overwrites one of them. It was absent
 		// before, so it then appears exactly once on the board.
-		if(!_tempIndex)
+		if(!answerOnBoard)
 		{
 			tempSuffle[Utils.getRandomInt(0, 27)] = _answerIndex;
 		}
@@ -421,7 +421,7 @@ public class ResoningGameManager : MonoBehaviour {
 				if(_gameTime > MAXTIME)
 					_gameTime = MAXTIME;
 				
-				_gageTime.fillAmount = (float)(MAXTIME - (MAXTIME - _gameTime)) / MAXTIME;	
+				_gageTime.fillAmount = (MAXTIME - (MAXTIME - _gameTime)) / MAXTIME;	
 				// Stored under the index of the quiz just answered, before quizCount moves on. The
 				// slot only gets a value on a correct answer.
 				quizTime[quizCount] = tempGameAnswerTime;
@@ -587,15 +587,14 @@ public class ResoningGameManager : MonoBehaviour {
 		if(tempQuizCount == 0)
 			quizResultPercent = 0;
 		else
-			quizResultPercent = (float)quizCount / (float)tempQuizCount;
+			quizResultPercent = (float)quizCount / tempQuizCount;
 		
 		return quizResultPercent;
 	}
 	
 	public float getQuizTime()
 	{
-		// This local shadows the field of the same name.
-		float tempGameAnswerTime = 0;
+		float totalAnswerTime = 0;
 		// Adds the answer times of the quizzes answered so far and stops at the first empty slot.
 		// The mean over correct answers follows, so 2.0, 1.5 and 2.5 s give 2.0 s. With no answers
 		// it returns 0.
@@ -604,11 +603,11 @@ public class ResoningGameManager : MonoBehaviour {
 			if(quizTime[index] == 0)
 				break;
 			
-			tempGameAnswerTime += quizTime[index];
+			totalAnswerTime += quizTime[index];
 		}
-		if(tempGameAnswerTime <= 0)
+		if(totalAnswerTime <= 0)
 			return 0;
-		return tempGameAnswerTime / (float)quizCount;
+		return totalAnswerTime / (float)quizCount;
 	}
 
 	void ShakeAnimationComplete()

@@ -118,9 +118,9 @@ public class ResultSceneManager : MonoBehaviour
 	/// reporting happens only when _googleLogin is true.
 	/// </summary>
 	void init (){
-		int A = 0;
-		int B = 0;
-		int C = 0;
+		int classicStage = 0;
+		int recognitionStage = 0;
+		int differenceStage = 0;
 		// Counts every result shown, whether or not the player is signed in.
 		_mainGameManager.setData("_gameCount",_mainGameManager.getData("_gameCount")+1);
 		_popupState = false;
@@ -257,36 +257,36 @@ public class ResultSceneManager : MonoBehaviour
 		// failed report is retried on a later round.
 		if(MainGameManager._googleLogin){
 			if(MainGameManager._gameMode == 0){
-				A = _mainGameManager.getData("_Achievements_classicScore");
-				C = _mainGameManager.getData("_Achievements_differenceScore");
+				classicStage = _mainGameManager.getData("_Achievements_classicScore");
+				differenceStage = _mainGameManager.getData("_Achievements_differenceScore");
 				// The else-if chain unlocks at most one tier per round. For example, a score of
-				// 350 with A == 0 reports only the 50-point tier, and the 100 tier needs another
+				// 350 with classicStage == 0 reports only the 50-point tier, and the 100 tier needs another
 				// round.
-				if(A < 4)
+				if(classicStage < 4)
 				{
-					if(_scoreBoard.get_totalScore() >= 50 && A == 0){
+					if(_scoreBoard.get_totalScore() >= 50 && classicStage == 0){
 						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_CLASSIC_SCORE_50",100, (bool success) => {
 							if (success)
 							{
 								_mainGameManager.setData("_Achievements_classicScore",1);
 							}
 						});
-					}else if(_scoreBoard.get_totalScore() >= 100 && A == 1){
+					}else if(_scoreBoard.get_totalScore() >= 100 && classicStage == 1){
 						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_CLASSIC_SCORE_100",100, (bool success) => {
 							if (success)
 							{
 								_mainGameManager.setData("_Achievements_classicScore",2);
 							}
 						});
-					}else if(_scoreBoard.get_totalScore() >= 300 && A == 2){
+					}else if(_scoreBoard.get_totalScore() >= 300 && classicStage == 2){
 						// The master achievement is chained after the 300 tier succeeds, and the
 						// stage jumps to 4 only when both reports succeed. That value also ends
-						// the A < 4 check.
+						// the classicStage < 4 check.
 						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_CLASSIC_SCORE_300",100, (bool success) => {
 							if (success)
 							{
-								GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_CLASSIC_MASTER",100, (bool test) => {
-									if (test)
+								GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_CLASSIC_MASTER",100, (bool masterSuccess) => {
+									if (masterSuccess)
 									{
 										_mainGameManager.setData("_Achievements_classicScore",4);
 									}
@@ -298,7 +298,7 @@ public class ResultSceneManager : MonoBehaviour
 				
 				// These tiers are reached when either side leads the other by the threshold. For
 				// example, left 40 and right 8 gives a gap of 32, which meets the 30 tier.
-				if(C == 0 )
+				if(differenceStage == 0 )
 				{
 					if(_scoreBoard.get_leftScore() - _scoreBoard.get_rightScore() >= 30 || _scoreBoard.get_rightScore() - _scoreBoard.get_leftScore() >= 30)
 					{
@@ -309,7 +309,7 @@ public class ResultSceneManager : MonoBehaviour
 							}
 						});
 					}
-				}else if(C == 1 )
+				}else if(differenceStage == 1 )
 				{
 					if(_scoreBoard.get_leftScore() - _scoreBoard.get_rightScore() >= 50 || _scoreBoard.get_rightScore() - _scoreBoard.get_leftScore() >= 50)
 					{
@@ -320,15 +320,15 @@ public class ResultSceneManager : MonoBehaviour
 							}
 						});
 					}
-				}else if(C == 2 )
+				}else if(differenceStage == 2 )
 				{
 					if(_scoreBoard.get_leftScore() - _scoreBoard.get_rightScore() >= 100 || _scoreBoard.get_rightScore() - _scoreBoard.get_leftScore() >= 100)
 					{
 						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_DIFFERENCE_100",100, (bool success) => {
 							if (success)
 							{
-								GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_DIFFERENCE_MASTER",100, (bool test) => {
-									if (test)
+								GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_DIFFERENCE_MASTER",100, (bool masterSuccess) => {
+									if (masterSuccess)
 									{
 										_mainGameManager.setData("_Achievements_differenceScore",4);
 									}
@@ -361,29 +361,29 @@ public class ResultSceneManager : MonoBehaviour
 					});
 				}
 			}else if(MainGameManager._gameMode == 1){
-				B = _mainGameManager.getData("_Achievements_recognitionScore");
-				if(A < 4)
+				recognitionStage = _mainGameManager.getData("_Achievements_recognitionScore");
+				if(recognitionStage < 4)
 				{
-					if(_SRPscoreBoard.get_totalScore() >= 50 && B == 0){
+					if(_SRPscoreBoard.get_totalScore() >= 50 && recognitionStage == 0){
 						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_RECOGNITION_SCORE_50",100, (bool success) => {
 							if (success)
 							{
 								_mainGameManager.setData("_Achievements_recognitionScore",1);
 							}
 						});
-					}else if(_SRPscoreBoard.get_totalScore() >= 100 && B == 1){
+					}else if(_SRPscoreBoard.get_totalScore() >= 100 && recognitionStage == 1){
 						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_RECOGNITION_SCORE_100",100, (bool success) => {
 							if (success)
 							{
 								_mainGameManager.setData("_Achievements_recognitionScore",2);
 							}
 						});
-					}else if(_SRPscoreBoard.get_totalScore() >= 300 && B == 2){
+					}else if(_SRPscoreBoard.get_totalScore() >= 300 && recognitionStage == 2){
 						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_RECOGNITION_SCORE_300",100, (bool success) => {
 							if (success)
 							{
-								GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_RECOGNITION_MASTER",100, (bool test) => {
-									if (test)
+								GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_RECOGNITION_MASTER",100, (bool masterSuccess) => {
+									if (masterSuccess)
 									{
 										_mainGameManager.setData("_Achievements_recognitionScore",4);
 									}
@@ -440,7 +440,7 @@ public class ResultSceneManager : MonoBehaviour
 				GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_PLAY_COUNT_1000",100, (bool success) => {
 					if (success)
 					{
-						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_PLAY_COUNT_MASTER",100, (bool test) => {});
+						GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_PLAY_COUNT_MASTER",100, (bool masterSuccess) => {});
 					}
 				});
 			}
@@ -465,7 +465,7 @@ public class ResultSceneManager : MonoBehaviour
 				GooglePlayGames.PlayGamesPlatform.Instance.ReportScore (_ClassicTwoscoreBoard.get_totalScore(),"LEADERBOARD_ID_CLASSIC_TWO", (bool success) => {});
 			}
 			// The combined score is posted on every signed-in result, whatever the mode.
-			GooglePlayGames.PlayGamesPlatform.Instance.ReportScore (totalScore,"LEADERBOARD_ID_TOTAL", (bool test) => {});	
+			GooglePlayGames.PlayGamesPlatform.Instance.ReportScore (totalScore,"LEADERBOARD_ID_TOTAL", (bool success) => {});	
 		}
 
 	}

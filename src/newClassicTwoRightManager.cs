@@ -237,49 +237,49 @@ public class newClassicTwoRightManager : MonoBehaviour
     /// Fills a decoy button. From 20 correct answers onward, decoys keep the prompt's left colour
     /// and right shape and differ mainly in the right colour or rotation.
     /// </summary>
-    private void randomButton(int[,] _array)
+    private void randomButton(int[,] _buttonShapes)
     {
         if(_quizCount >= 20)
         {
-            _array[0, 0] = 0;
-            _array[0, 1] = _quizLeft[1];
-            _array[0, 2] = 0;
+            _buttonShapes[0, 0] = 0;
+            _buttonShapes[0, 1] = _quizLeft[1];
+            _buttonShapes[0, 2] = 0;
 
-            _array[1, 0] = _quizRight[0];
-            _array[1, 1] = Utils.getRandomInt(0, 11);
+            _buttonShapes[1, 0] = _quizRight[0];
+            _buttonShapes[1, 1] = Utils.getRandomInt(0, 11);
             
-            if(_array[1, 0] == 0)
+            if(_buttonShapes[1, 0] == 0)
             {
-                _array[1, 2] = 45;
+                _buttonShapes[1, 2] = 45;
             }
-            else if(_array[1, 0] == 1)
+            else if(_buttonShapes[1, 0] == 1)
             {
-                _array[1, 2] = 90 * Utils.getRandomInt(0, 4);
+                _buttonShapes[1, 2] = 90 * Utils.getRandomInt(0, 4);
             }
-            else if(_array[1, 0] == 3)
+            else if(_buttonShapes[1, 0] == 3)
             {
-                _array[1, 2] = 45 * Utils.getRandomInt(0, 8);
+                _buttonShapes[1, 2] = 45 * Utils.getRandomInt(0, 8);
             }
-            else if(_array[1, 0] == 5)
+            else if(_buttonShapes[1, 0] == 5)
             {
-                _array[1, 2] = 90 * Utils.getRandomInt(0, 4);
+                _buttonShapes[1, 2] = 90 * Utils.getRandomInt(0, 4);
             }
             else
             {
-                _array[1, 2] = 0;
+                _buttonShapes[1, 2] = 0;
             }
 
             // Nudges the right colour by one index away from a clash with the left colour or the
             // true colour, staying within 0..10. Example: a value of 0 becomes 1.
-            if(_array[0, 1] == _array[1, 1] || _array[1, 1] == _quizRight[1])
+            if(_buttonShapes[0, 1] == _buttonShapes[1, 1] || _buttonShapes[1, 1] == _quizRight[1])
             {
-                if(_array[1, 1] > 0)
+                if(_buttonShapes[1, 1] > 0)
                 {
-                    _array[1, 1]--;
+                    _buttonShapes[1, 1]--;
                 }
-                else if(_array[1, 1] < 10)
+                else if(_buttonShapes[1, 1] < 10)
                 {
-                    _array[1, 1]++;
+                    _buttonShapes[1, 1]++;
                 }
             }
         }
@@ -287,32 +287,32 @@ public class newClassicTwoRightManager : MonoBehaviour
         {
             // Below 20 correct answers, decoys are fully random, so a decoy can equal the prompt
             // and then be scored as correct too.
-            _array[0, 0] = 0;
-            _array[0, 1] = Utils.getRandomInt(0, 11);
-            _array[0, 2] = 0;
+            _buttonShapes[0, 0] = 0;
+            _buttonShapes[0, 1] = Utils.getRandomInt(0, 11);
+            _buttonShapes[0, 2] = 0;
 
-            _array[1, 0] = Utils.getRandomInt(0, 6);
-            _array[1, 1] = Utils.getRandomInt(0, 11);
+            _buttonShapes[1, 0] = Utils.getRandomInt(0, 6);
+            _buttonShapes[1, 1] = Utils.getRandomInt(0, 11);
 
-            if (_array[1, 0] == 0)
+            if (_buttonShapes[1, 0] == 0)
             {
-                _array[1, 2] = 45;
+                _buttonShapes[1, 2] = 45;
             }
-            else if (_array[1, 0] == 1)
+            else if (_buttonShapes[1, 0] == 1)
             {
-                _array[1, 2] = 90 * Utils.getRandomInt(0, 4);
+                _buttonShapes[1, 2] = 90 * Utils.getRandomInt(0, 4);
             }
-            else if (_array[1, 0] == 3)
+            else if (_buttonShapes[1, 0] == 3)
             {
-                _array[1, 2] = 45 * Utils.getRandomInt(0, 8);
+                _buttonShapes[1, 2] = 45 * Utils.getRandomInt(0, 8);
             }
-            else if (_array[1, 0] == 5)
+            else if (_buttonShapes[1, 0] == 5)
             {
-                _array[1, 2] = 90 * Utils.getRandomInt(0, 4);
+                _buttonShapes[1, 2] = 90 * Utils.getRandomInt(0, 4);
             }
             else
             {
-                _array[1, 2] = 0;
+                _buttonShapes[1, 2] = 0;
             }
         }
     }
@@ -342,13 +342,13 @@ public class newClassicTwoRightManager : MonoBehaviour
     /// A button counts as correct only if all three fields of both shapes match exactly, rotation
     /// included.
     /// </summary>
-    private void QuizResultCheck(int[,] _array)
+    private void QuizResultCheck(int[,] _buttonShapes)
     {
         bool _quizResult = true;
 
         for (int i = 0; i < 3; i++)
         {
-            if (_array[0, i] != _quizLeft[i] || _array[1, i] != _quizRight[i])
+            if (_buttonShapes[0, i] != _quizLeft[i] || _buttonShapes[1, i] != _quizRight[i])
             {
                 _quizResult = false;
             }
