@@ -27,7 +27,7 @@ public class GameTimerLeftController : MonoBehaviour
             {
                 _time += Time.deltaTime;
                 // The fill is divided by the global _timeTick, not this one. For example, with
-                // both at 4.5 and 1.5 s gone, the fill is 3 / 4.5 ≈ 0.67.
+                // 4.5 s here, 4 there and 1.5 s gone, the fill is 3 / 4 = 0.75.
                 _gageTime.fillAmount = (_timeTick - _time) / MainGameManager._timeTick;
 
                 if (_time >= _timeTick)

@@ -27,7 +27,7 @@ public class GameTimerRightController : MonoBehaviour
             {
                 _time += Time.deltaTime;
                 // The fill is divided by the global _timeTick, not this one. For example, with
-                // both at 4.5 and 3 s gone, the fill is 1.5 / 4.5 ≈ 0.33.
+                // 4.5 s here, 4 there and 3 s gone, the fill is 1.5 / 4 = 0.375.
                 _gageTime.fillAmount = (_timeTick - _time) / MainGameManager._timeTick;
 
                 if (_time >= _timeTick)
