@@ -37,13 +37,13 @@ public class ClockResultManager : MonoBehaviour
 
 		switch(MainGameManager._languages)
 		{
-		case 0:
+		case (int)MainGameManager.Languages.Korean:
 			defaultLanguage = Language.Korean;
 			break;
-		case 1:
+		case (int)MainGameManager.Languages.English:
 			defaultLanguage = Language.English;
 			break;
-		case 2:
+		case (int)MainGameManager.Languages.Spanish:
 			defaultLanguage = Language.Español;
 			break;
 		}

@@ -40,7 +40,7 @@ public class ColorGameLeftManager : MonoBehaviour
 	public void init()
 	{
 		// Korean text with any skin but 3 needs a fixed text size of 140x59.
-		if(MainGameManager._languages == 0 && GlobalData.Instance._dataManger.getData("_skin") != 3)
+		if(MainGameManager._languages == (int)MainGameManager.Languages.Korean && GlobalData.Instance._dataManger.getData("_skin") != 3)
 		{
 			_sprite_Text.width = 140;
 			_sprite_Text.height = 59;
@@ -92,14 +92,14 @@ public class ColorGameLeftManager : MonoBehaviour
 		{
 		case 0:
 			_sprite_Text.spriteName = "09_Game_Text_Black";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Black";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Black_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Black_0";
 				}
@@ -108,14 +108,14 @@ public class ColorGameLeftManager : MonoBehaviour
 			
 		case 1:
 			_sprite_Text.spriteName = "09_Game_Text_Red";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Red";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Red_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Red_0";
 				}
@@ -124,14 +124,14 @@ public class ColorGameLeftManager : MonoBehaviour
 			
 		case 2:
 			_sprite_Text.spriteName = "09_Game_Text_Green";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Green";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Green_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Green_0";
 				}
@@ -140,14 +140,14 @@ public class ColorGameLeftManager : MonoBehaviour
 			
 		case 3:
 			_sprite_Text.spriteName = "09_Game_Text_Blue";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Blue";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Blue_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Blue_0";
 				}
@@ -156,14 +156,14 @@ public class ColorGameLeftManager : MonoBehaviour
 			
 		case 4:
 			_sprite_Text.spriteName = "09_Game_Text_Yellow";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Yellow";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Yellow_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Yellow_0";
 				}
@@ -172,14 +172,14 @@ public class ColorGameLeftManager : MonoBehaviour
 			
 		case 5:
 			_sprite_Text.spriteName = "09_Game_Text_Purple";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Purple";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Purple_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Purple_0";
 				}
@@ -188,14 +188,14 @@ public class ColorGameLeftManager : MonoBehaviour
 			
 		case 6:
 			_sprite_Text.spriteName = "09_Game_Text_Orange";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Orange";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Orange_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Orange_0";
 				}

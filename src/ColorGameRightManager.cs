@@ -38,7 +38,7 @@ public class ColorGameRightManager : MonoBehaviour
 	public void init()
 	{
 		// Korean text gets a fixed 140x59 size unless the skin is 3.
-		if(MainGameManager._languages == 0 && GlobalData.Instance._dataManger.getData("_skin") != 3)
+		if(MainGameManager._languages == (int)MainGameManager.Languages.Korean && GlobalData.Instance._dataManger.getData("_skin") != 3)
 		{
 			_sprite_Text.width = 140;
 			_sprite_Text.height = 59;
@@ -93,14 +93,14 @@ public class ColorGameRightManager : MonoBehaviour
 		{
 		case 0:
 			_sprite_Text.spriteName = "09_Game_Text_Black";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Black";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Black_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Black_0";
 				}
@@ -109,14 +109,14 @@ public class ColorGameRightManager : MonoBehaviour
 			
 		case 1:
 			_sprite_Text.spriteName = "09_Game_Text_Red";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Red";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Red_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Red_0";
 				}
@@ -125,14 +125,14 @@ public class ColorGameRightManager : MonoBehaviour
 			
 		case 2:
 			_sprite_Text.spriteName = "09_Game_Text_Green";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Green";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Green_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Green_0";
 				}
@@ -141,14 +141,14 @@ public class ColorGameRightManager : MonoBehaviour
 			
 		case 3:
 			_sprite_Text.spriteName = "09_Game_Text_Blue";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Blue";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Blue_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Blue_0";
 				}
@@ -157,14 +157,14 @@ public class ColorGameRightManager : MonoBehaviour
 			
 		case 4:
 			_sprite_Text.spriteName = "09_Game_Text_Yellow";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Yellow";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Yellow_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Yellow_0";
 				}
@@ -173,14 +173,14 @@ public class ColorGameRightManager : MonoBehaviour
 			
 		case 5:
 			_sprite_Text.spriteName = "09_Game_Text_Purple";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Purple";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Purple_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Purple_0";
 				}
@@ -189,14 +189,14 @@ public class ColorGameRightManager : MonoBehaviour
 			
 		case 6:
 			_sprite_Text.spriteName = "09_Game_Text_Orange";
-			if(MainGameManager._languages == 0)
+			if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 			{
 				_sprite_Text.spriteName = "09_KOR_Game_Text_Orange";
 			}
 			if(GlobalData.Instance._dataManger.getData("_skin") >= 2)
 			{
 				_sprite_Paper_Text.spriteName = "09_Game_Text_Orange_0";
-				if(MainGameManager._languages == 0)
+				if(MainGameManager._languages == (int)MainGameManager.Languages.Korean)
 				{
 					_sprite_Paper_Text.spriteName = "09_KOR_Game_Text_Orange_0";
 				}

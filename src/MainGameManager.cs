@@ -14,7 +14,7 @@ public class MainGameManager : MonoBehaviour
 {
     public static int _playCount;				//게임 플레이 횟수
     public static int _gameMode;                //게임 모드 0-기본, 1-공룡, 2-기억, 3-색깔
-    public static int _languages;              //0-english, 1-korean, 2-japanese, 3-german, 4-french, 5-russian, 6-hindi
+    public static int _languages;              // MainGameManager.Languages 값 (0-korean, 1-english, 2-spanish)
     public static int _loginScene;              //0-메뉴, 1-게임, 2-결과, 3-메뉴모드, 4-스킨샵
     public static int _loginSubState;           //0-일반, 1-getBestscore
     public static bool _trainingState;          //비주얼 트레이닝 게임 상태

@@ -251,17 +251,17 @@ public class ResoningGameManager : MonoBehaviour {
 		// defaultLanguage.
 		switch (MainGameManager._languages)
 		{
-		case 0://Korean
+		case (int)MainGameManager.Languages.Korean://Korean
 			defaultLanguage = Language.Korean;
 			_touchLabel.GetComponent<UILabel>().text				= "화면을 터치하면 게임이 시작됩니다.";
 			_tutoHint_0.text = _buttonHintKOR[_answerIndex, 0] + "          " + _buttonHintKOR[_answerIndex, 1] + "          " + _buttonHintKOR[_answerIndex, 2];
 			break;
-		case 1://English
+		case (int)MainGameManager.Languages.English://English
 			defaultLanguage = Language.English;
 			_touchLabel.GetComponent<UILabel>().text				= "Touch the Screen to Start.";
 			_tutoHint_0.text = _buttonHintENG[_answerIndex, 0] + "          " + _buttonHintENG[_answerIndex, 1] + "          " + _buttonHintENG[_answerIndex, 2];
 			break;
-		case 2://Spanish
+		case (int)MainGameManager.Languages.Spanish://Spanish
 			defaultLanguage = Language.Español;
 			_touchLabel.GetComponent<UILabel>().text				= "Toca la pantalla para Iniciar";
 			_tutoHint_0.text = _buttonHintTHA[_answerIndex, 0] + "          " + _buttonHintTHA[_answerIndex, 1] + "          " + _buttonHintTHA[_answerIndex, 2];

@@ -22,7 +22,7 @@ public class SRPGameRightManager : MonoBehaviour {
     public int _comboCount;
 
     public void init(){
-        if (MainGameManager._languages == 0 && GlobalData.Instance._dataManger.getData("_skin") < 2) {
+        if (MainGameManager._languages == (int)MainGameManager.Languages.Korean && GlobalData.Instance._dataManger.getData("_skin") < 2) {
             CalText.width = 159;
             CalText.height = 67;
         } 
@@ -53,15 +53,15 @@ public class SRPGameRightManager : MonoBehaviour {
 
         switch (callIndex) { 
             case 0: CalText.spriteName = "SRP_Text_Win";
-                if (MainGameManager._languages == 0) { CalText.spriteName = "KOR_SRP_Text_Win"; }
+                if (MainGameManager._languages == (int)MainGameManager.Languages.Korean) { CalText.spriteName = "KOR_SRP_Text_Win"; }
                 if (leftNum == 2) { answerIndex = 0; } else { answerIndex = leftNum + 1; } 
                 break;
             case 1: CalText.spriteName = "SRP_Text_Lose";
-                if (MainGameManager._languages == 0) { CalText.spriteName = "KOR_SRP_Text_Lose"; }
+                if (MainGameManager._languages == (int)MainGameManager.Languages.Korean) { CalText.spriteName = "KOR_SRP_Text_Lose"; }
                 if (leftNum == 0) { answerIndex = 2; } else { answerIndex = leftNum - 1; }
                 break;
             case 2: CalText.spriteName = "SRP_Text_Draw";
-                if (MainGameManager._languages == 0) { CalText.spriteName = "KOR_SRP_Text_Draw"; }
+                if (MainGameManager._languages == (int)MainGameManager.Languages.Korean) { CalText.spriteName = "KOR_SRP_Text_Draw"; }
                 answerIndex = leftNum; 
                 break;
         }

@@ -60,15 +60,15 @@ public class SRPGameSceneManager : MonoBehaviour{
         init();
 
         switch (MainGameManager._languages) {
-            case 0: 
+            case (int)MainGameManager.Languages.Korean: 
                 defaultLanguage = Language.Korean;
                 _touchLabel.GetComponent<UILabel>().text = "화면을 터치하면 게임이 시작됩니다.";
                 break;
-            case 1: 
+            case (int)MainGameManager.Languages.English: 
                 defaultLanguage = Language.English;
                 _touchLabel.GetComponent<UILabel>().text = "Touch the Screen to Start.";
                 break;
-            case 2: 
+            case (int)MainGameManager.Languages.Spanish: 
                 defaultLanguage = Language.Español;
                 _touchLabel.GetComponent<UILabel>().text = "Toca la pantalla para Iniciar";
                 break;
