@@ -5,11 +5,11 @@ public class CameraManager : MonoBehaviour {
 
 	Hashtable _itweenShake;
 
-	GameObject _heartpannel;
+	GameObject _stretchPannel;
 	GameObject _menupannel;
 
 	void Awake () {
-		_heartpannel = GameObject.Find ("StretchPannel");
+		_stretchPannel = GameObject.Find ("StretchPannel");
 		_itweenShake = iTween.Hash("amount", Vector3.zero, "time", null, "islocal", true, "ignoretimescale", true, "oncompletetarget", gameObject, "oncomplete", "ShakeAnimationComplete");
 	}
 
@@ -24,6 +24,6 @@ public class CameraManager : MonoBehaviour {
 	public void ShakeCamera(Vector3 amount, float duration) {
 		_itweenShake ["amount"] = amount;
 		_itweenShake ["time"] = duration;
-		iTween.ShakePosition (_heartpannel.gameObject, _itweenShake);
+		iTween.ShakePosition (_stretchPannel.gameObject, _itweenShake);
 	}
 }

@@ -37,7 +37,7 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
     /// <summary>
     /// Bar widths by width index, so index 1 is the widest (300) and index 5 the narrowest (60).
     /// </summary>
-    int[] rectTransform = { 300, 240, 180, 120, 60 };
+    int[] rectWidth = { 300, 240, 180, 120, 60 };
     string[] rectName = { "calassic2_top_0", "calassic2_top_1", "calassic2_top_2", "calassic2_top_3", "calassic2_top_4" };
     /// <summary>
     /// Eleven RGB rows, matching the colour range 1..11 that Utils.getRandomInt(1, 12) produces.
@@ -117,7 +117,7 @@ public class ClassicTwoQuizRightControllerNEW : MonoBehaviour
                 _sideView[i].gameObject.SetActive(true);
                 // Widths convert to 1-based indices here, so a value outside 1..5 would throw
                 // IndexOutOfRangeException.
-                _sideView[i].width = rectTransform[Problem[i, 0] - 1];
+                _sideView[i].width = rectWidth[Problem[i, 0] - 1];
                 _sideView[i].color = new Color(rectColor[Problem[i, 1] - 1, 0], rectColor[Problem[i, 1] - 1, 1], rectColor[Problem[i, 1] - 1, 2]);
             }
             else

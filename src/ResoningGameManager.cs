@@ -104,7 +104,7 @@ public class ResoningGameManager : MonoBehaviour {
 	/// <summary>
 	/// This table is the one used for Language.Español.
 	/// </summary>
-	private string[,] _buttonHintTHA = new string[,]{
+	private string[,] _buttonHintSPA = new string[,]{
 		{"Azul","izquierda, derecho","uno"},{"Verde","izquierda, derecho","uno"},{"Violáceo","izquierda, derecho","uno"},{"Rojo","izquierda, derecho","uno"},{"Amarillo","izquierda, derecho","uno"},
 		{"Azul","izquierda, derecho","dos"},{"Verde","izquierda, derecho","dos"},{"Violáceo","izquierda, derecho","dos"},{"Rojo","izquierda, derecho","dos"},{"Amarillo","izquierda, derecho","dos"},
 		{"Azul","izquierda, derecho","tres"},{"Verde","izquierda, derecho","tres"},{"Violáceo","izquierda, derecho","tres"},{"Rojo","izquierda, derecho","tres"},{"Amarillo","izquierda, derecho","tres"},
@@ -264,7 +264,7 @@ public class ResoningGameManager : MonoBehaviour {
 		case (int)MainGameManager.Languages.Spanish://Spanish
 			defaultLanguage = Language.Español;
 			_touchLabel.GetComponent<UILabel>().text				= "Toca la pantalla para Iniciar";
-			_tutoHint_0.text = _buttonHintTHA[_answerIndex, 0] + "          " + _buttonHintTHA[_answerIndex, 1] + "          " + _buttonHintTHA[_answerIndex, 2];
+			_tutoHint_0.text = _buttonHintSPA[_answerIndex, 0] + "          " + _buttonHintSPA[_answerIndex, 1] + "          " + _buttonHintSPA[_answerIndex, 2];
 			break;
 		}
 		LanguageManager.LoadLanguageFile(defaultLanguage);
@@ -373,7 +373,7 @@ public class ResoningGameManager : MonoBehaviour {
 				_tempNumberHint = _buttonHintENG[_answerIndex, 2];
 				break;
 			case Language.Español:
-				_tempNumberHint = _buttonHintTHA[_answerIndex, 2];
+				_tempNumberHint = _buttonHintSPA[_answerIndex, 2];
 				break;
 			}
 		}
@@ -386,7 +386,7 @@ public class ResoningGameManager : MonoBehaviour {
 			_hint_0.text = _buttonHintENG[_answerIndex, 0] + "          " + _buttonHintENG[_answerIndex, 1] + "          " + _tempNumberHint;
 			break;
 		case Language.Español:
-			_hint_0.text = _buttonHintTHA[_answerIndex, 0] + "          " + _buttonHintTHA[_answerIndex, 1] + "          " + _tempNumberHint;
+			_hint_0.text = _buttonHintSPA[_answerIndex, 0] + "          " + _buttonHintSPA[_answerIndex, 1] + "          " + _tempNumberHint;
 			break;
 		}
 		

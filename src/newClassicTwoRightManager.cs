@@ -46,7 +46,7 @@ public class newClassicTwoRightManager : MonoBehaviour
     private int[,] _answerCenter = new int[2, 3];
     private int[,] _answerRight = new int[2, 3];
 
-    int[] rectTransform = { 300, 240, 180, 120, 60 };
+    int[] rectWidth = { 300, 240, 180, 120, 60 };
     string[] rectName = { "game_ClassicTwo_Rect", "game_ClassicTwo_Tri", "game_ClassicTwo_Octagon", "game_ClassicTwo_LongRect", "game_ClassicTwo_Round", "game_ClassicTwo_Star" };
 
     float[,] rectColor = {  
